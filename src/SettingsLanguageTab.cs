@@ -1,0 +1,41 @@
+using System; 
+using com.torvinex.wolf.config;
+using SA.IO.FileIO; 
+using UnityEngine; 
+ 
+public class SettingsLanguageTab : MonoBehaviour 
+{ 
+	[SerializeField]
+	private ItemInfo[] langButtonInfos;
+
+	[SerializeField]
+	private UIGrid flagGrid;
+
+	[SerializeField]
+	private SettingsLanguageFlag flagPrefab;
+
+	public void Start ()
+	{
+		// Only "en" entries get a flag. All other configured languages are ignored.
+		ItemInfo[] romanizationInfo = Array.FindAll(langButtonInfos, (x) => x.language == "en");
+		foreach (ItemInfo romanizationInfoEntry in romanizationInfo)
+		{
+			GameObject newFlagItem = (GameObject) ResourceLoader.Instantiate(flagPrefab.gameObject);
+			SettingsLanguageFlag flag = newFlagItem.GetComponent<SettingsLanguageFlag>();
+			flag.Setup(romanizationInfoEntry);
+			
+			flagGrid.AddChild(newFlagItem.transform);
+            // Scale is reset after parenting, so the flag is not distorted by the grid's
+            // transform.
+            newFlagItem.transform.localScale = Vector3.one;
+		}
+	}
+
+	[Serializable]
+	public class ItemInfo
+	{ 
+		public string language; 
+		public string imageName; 
+	}
+
+}
