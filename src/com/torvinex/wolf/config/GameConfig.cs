@@ -1,0 +1,41 @@
+using System;
+using raksha;
+namespace com.torvinex.wolf.config {
+	/// <summary>
+	/// The game's config database; records look the entries they link to up here by id.
+	/// </summary>
+	public class GameConfig : RakshaRoot {
+		public UnityAsset[] unityAssets = new UnityAsset[0];
+		public UnityAssetBundle[] unityAssetBundles = new UnityAssetBundle[0];
+		public ScalingSprite[] scalingSprites = new ScalingSprite[0];
+		public AbilityTemplate[] abilities = new AbilityTemplate[0];
+		public ClientChestTemplate[] clientChests = new ClientChestTemplate[0];
+		public TroopUpgradePath[] troopUpgradePaths = new TroopUpgradePath[0];
+		public AllianceRole[] allianceRoles = new AllianceRole[0];
+		public BattleBoost[] boosts = new BattleBoost[0];
+		public BuildingTemplate[] buildings = new BuildingTemplate[0];
+		public PlayerSwitch[] playerSwitches = new PlayerSwitch[0];
+		public TroopClass[] troopClasses = new TroopClass[0];
+		public GlobalsConfig globals = new GlobalsConfig();
+		public UIConfig uiConfig = new UIConfig();
+		public GameFeatures features = new GameFeatures();
+		public ShopCategory[] shopCategories = new ShopCategory[0];
+		public string[] unsupportedDevices = new string[0];
+		public string[] clientFeatureFlags = new string[0];
+		// Each lookup gives null when no entry has the id.
+		public UnityAsset GetUnityAssetById(string id) { return Array.Find(unityAssets, e => e.id == id); }
+		public UnityAssetBundle GetUnityAssetBundleById(string id) { return Array.Find(unityAssetBundles, e => e.id == id); }
+		public ScalingSprite GetScalingSpriteById(string id) { return Array.Find(scalingSprites, e => e.id == id); }
+		public AbilityTemplate GetAbilityById(string id) { return Array.Find(abilities, e => e.id == id); }
+		public ClientChestTemplate GetClientChestById(string id) { return Array.Find(clientChests, e => e.id == id); }
+		public TroopUpgradePath GetTroopUpgradePathById(string id) { return Array.Find(troopUpgradePaths, e => e.id == id); }
+		public AllianceRole GetAllianceRoleConfigById(string id) { return Array.Find(allianceRoles, e => e.id == id); }
+		public BattleBoost GetBoostById(string id) { return Array.Find(boosts, e => e.id == id); }
+		public BuildingTemplate GetBuildingById(string id) { return Array.Find(buildings, e => e.id == id); }
+		public PlayerSwitch GetPlayerSwitcheById(string id) { return Array.Find(playerSwitches, e => e.id == id); }
+		// One element per id, null where no class has it.
+		public TroopClass[] GetTroopClassesList(string[] ids) {
+			return Array.ConvertAll(ids, id => Array.Find(troopClasses, e => e.id == id));
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace com.torvinex.wolf.config {
+	/// <summary>
+	/// The UI prefabs that the game config names.
+	/// </summary>
+	public class UIConfig {
+		public UnityAsset spaceBridgeDialog;
+	}
+}
