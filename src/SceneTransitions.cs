@@ -9,6 +9,7 @@ using com.torvinex.profiler;
 using com.torvinex.apelink.editor;
 using com.torvinex.wolf.config;
 using com.torvinex.wolf.model;
+using Logger=com.torvinex.logging.Logger;
 
 /// <summary>
 /// Drives scene travel: world loading with loading screens, menu dialogs, and locking touch input

@@ -16,7 +16,7 @@ namespace raksha {
 	public static class RakshaJson {
 		/// <summary>
 		/// Reads a root from JSON. A record of a type with subtypes (one declaring ReadAndCreate)
-		/// names its subtype class in "type"; every record read belongs to the root.
+		/// names its subtype class in "$type"; every record read belongs to the root.
 		/// </summary>
 		public static T Deserialize<T>(string json) where T : RakshaRoot {
 			JsonSerializerOptions options = new JsonSerializerOptions {
@@ -31,7 +31,7 @@ namespace raksha {
 		}
 		private static void AddSubtypes(JsonTypeInfo info) {
 			if (info.Type.GetMethod("ReadAndCreate", BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly) == null) { return; }
-			info.PolymorphismOptions = new JsonPolymorphismOptions { TypeDiscriminatorPropertyName = "type" };
+			info.PolymorphismOptions = new JsonPolymorphismOptions { TypeDiscriminatorPropertyName = "$type" };
 			foreach (Type t in info.Type.Assembly.GetTypes()) {
 				if (t != info.Type && info.Type.IsAssignableFrom(t)) { info.PolymorphismOptions.DerivedTypes.Add(new JsonDerivedType(t, t.Name)); }
 			}

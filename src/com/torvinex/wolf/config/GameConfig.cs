@@ -22,6 +22,9 @@ namespace com.torvinex.wolf.config {
 		public ShopCategory[] shopCategories = new ShopCategory[0];
 		public string[] unsupportedDevices = new string[0];
 		public string[] clientFeatureFlags = new string[0];
+		public CanvasConfig[] canvasConfigs = new CanvasConfig[0];
+		public FactionConfig[] factions = new FactionConfig[0];
+		public ContextTrigger[] contextTriggers = new ContextTrigger[0];
 		// Each lookup gives null when no entry has the id.
 		public UnityAsset GetUnityAssetById(string id) { return Array.Find(unityAssets, e => e.id == id); }
 		public UnityAssetBundle GetUnityAssetBundleById(string id) { return Array.Find(unityAssetBundles, e => e.id == id); }

@@ -1,0 +1,12 @@
+/// <summary>
+/// An alliance of players.
+/// </summary>
+public class Alliance {
+	public string Id { get; private set; }
+	public string Name { get; private set; }
+
+	public Alliance(string id, string name) {
+		Id = id;
+		Name = name;
+	}
+}

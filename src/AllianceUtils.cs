@@ -1,0 +1,8 @@
+/// <summary>
+/// Alliance rules of the game config.
+/// </summary>
+public static class AllianceUtils {
+	public static bool AreAlliancesUnlocked() {
+		return Session.Instance.Profile.Level >= Config.Globals.allianceUnlockLevel;
+	}
+}

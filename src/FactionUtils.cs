@@ -1,0 +1,10 @@
+using System;
+using com.torvinex.wolf.config;
+
+public static class FactionUtils {
+	// The bundle for the faction, else the one for no faction, else null.
+	public static FactionSceneBundle Resolve(FactionSceneBundle[] bundles, FactionConfig faction) {
+		return Array.Find(bundles, b => faction != null && b.faction == faction.id)
+			?? Array.Find(bundles, b => string.IsNullOrEmpty(b.faction));
+	}
+}

@@ -1,0 +1,3 @@
+// Namespaces of the game that the files import without using anything from them.
+namespace com.torvinex.wolf.json_parsing {}
+namespace Wolf {}

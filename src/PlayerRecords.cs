@@ -1,0 +1,23 @@
+using com.torvinex.wolf.model;
+
+/// <summary>
+/// The player's battle records.
+/// </summary>
+public class PlayerRecords {
+	readonly BattleResultTO[] defences;
+
+	public PlayerRecords(BattleResultTO[] defences) {
+		this.defences = defences;
+	}
+
+	// The latest defence marked for auto-replay that has not been replayed yet, else null.
+	public BattleResultTO TryGetAutoReplayableDefence() {
+		BattleResultTO latest = null;
+		foreach (BattleResultTO defence in defences) {
+			if (defence.autoReplay && !defence.replayed && (latest == null || defence.time > latest.time)) {
+				latest = defence;
+			}
+		}
+		return latest;
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections;
+using System.IO;
+using com.torvinex.wolf.config;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// Loads the assets that the game config names, and scenes.
+/// </summary>
+public class ResourceLoader {
+	public static ResourceLoader Instance { get; } = new ResourceLoader();
+
+	public Object Load(UnityAsset asset) {
+		return Resources.Load(asset.path);
+	}
+
+	/// <summary>
+	/// The asset at its configured path, else the one of the same name without its folders.
+	/// </summary>
+	public GameObject LoadWithFallback(Func<GameConfig, UnityAsset> selector) {
+		UnityAsset asset = selector(Config.Shared);
+		return (GameObject) (Load(asset) ?? Resources.Load(Path.GetFileName(asset.path)));
+	}
+
+	public Coroutine LoadSceneAsync(string scene) {
+		return Session.Instance.StartCoroutine(LoadScene(scene));
+	}
+
+	IEnumerator LoadScene(string scene) {
+		yield return Application.LoadLevelAsync(scene);
+	}
+}

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The UI root: holds the open dialogs, topmost last, and the flag that lets touches through.
+/// </summary>
+public class RootUI : MonoBehaviour {
+	static RootUI instance;
+
+	readonly List<BaseDialog> dialogs = new List<BaseDialog>();
+
+	public bool TouchControlsEnabled { get; set; }
+
+	public static bool Exists {
+		get { return instance; }
+	}
+
+	public static RootUI Instance {
+		get {
+			if (!instance) {
+				instance = new GameObject("RootUI").AddComponent<RootUI>();
+				DontDestroyOnLoad(instance.gameObject);
+			}
+			return instance;
+		}
+	}
+
+	public IList<BaseDialog> Dialogs {
+		get {
+			dialogs.RemoveAll(d => !d);
+			return dialogs;
+		}
+	}
+
+	public void CloseAllDialogs() {
+		foreach (BaseDialog dialog in new List<BaseDialog>(Dialogs)) {
+			dialog.Close();
+		}
+	}
+
+	public static T AddDialogPrefab<T>(GameObject prefab) where T : Component {
+		return AddDialogPrefab(prefab).GetComponent<T>();
+	}
+
+	public static GameObject AddDialogPrefab(GameObject prefab) {
+		GameObject dialog = (GameObject) Instantiate(prefab);
+		dialog.transform.SetParent(Instance.transform);
+		Instance.dialogs.Add(dialog.GetComponent<BaseDialog>());
+		return dialog;
+	}
+
+	internal void Remove(BaseDialog dialog) {
+		dialogs.Remove(dialog);
+	}
+}

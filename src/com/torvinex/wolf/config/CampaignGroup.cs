@@ -1,0 +1,4 @@
+namespace com.torvinex.wolf.config {
+	public class CampaignGroup {
+	}
+}

@@ -1,0 +1,5 @@
+namespace com.torvinex.wolf.config {
+	public class FactionConfig {
+		public string id;
+	}
+}

@@ -1,0 +1,13 @@
+namespace com.torvinex.wolf.model {
+	/// <summary>
+	/// The outcome of a battle, as kept in the player's records.
+	/// </summary>
+	public class BattleResultTO {
+		public long time;
+		public string attackerName;
+		public string[] attackerTroops = new string[0];
+		// A defence marked to play back to the player when they next come home.
+		public bool autoReplay;
+		public bool replayed;
+	}
+}

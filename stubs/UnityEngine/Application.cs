@@ -1,0 +1,43 @@
+// Stand-in for the Unity engine (UnityEngine): the running app. Scene loads happen at the start of the next Engine.Frame().
+using System;
+using System.IO;
+
+namespace UnityEngine {
+	public enum SystemLanguage {
+		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish,
+		French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian,
+		Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian,
+		Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
+	}
+
+	public sealed class Application {
+		// Host: set once Quit() was called.
+		public static bool HasQuit { get; internal set; }
+		// Host: the last URL handed to OpenURL.
+		public static string LastOpenedURL { get; internal set; }
+		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+		public static string persistentDataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "persistent");
+
+		public static string loadedLevelName {
+			get { return Engine.Scene; }
+		}
+
+		public static void Quit() {
+			HasQuit = true;
+			Debug.Log("Application.Quit");
+		}
+
+		public static void LoadLevel(string name) {
+			Engine.RequestLoad(name);
+		}
+
+		public static AsyncOperation LoadLevelAsync(string name) {
+			return Engine.RequestLoad(name);
+		}
+
+		public static void OpenURL(string url) {
+			LastOpenedURL = url;
+			Debug.Log("OpenURL: " + url);
+		}
+	}
+}

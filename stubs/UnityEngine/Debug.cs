@@ -1,0 +1,22 @@
+// Stand-in for the Unity engine (UnityEngine): the log, written to the console (errors to stderr).
+using System;
+
+namespace UnityEngine {
+	public sealed class Debug {
+		public static void Log(object message) {
+			Console.WriteLine(message);
+		}
+
+		public static void LogWarning(object message) {
+			Console.WriteLine("Warning: " + message);
+		}
+
+		public static void LogError(object message) {
+			Console.Error.WriteLine("Error: " + message);
+		}
+
+		public static void LogException(Exception exception) {
+			Console.Error.WriteLine("Exception: " + exception);
+		}
+	}
+}

@@ -1,0 +1,72 @@
+// Stand-in for the Unity engine (UnityEngine): saved settings, kept in memory; Save writes them under
+// Application.persistentDataPath, where the first use reads them back.
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine {
+	public sealed class PlayerPrefs {
+		static Dictionary<string, string> prefs;
+
+		static string FilePath {
+			get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); }
+		}
+
+		// Values are stored with a type mark: "i:", "f:" or "s:".
+		static Dictionary<string, string> P {
+			get { return prefs ?? (prefs = File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>()); }
+		}
+
+		static string Get(string key, char type) {
+			return P.TryGetValue(key, out string v) && v[0] == type ? v.Substring(2) : null;
+		}
+
+		public static bool HasKey(string key) {
+			return P.ContainsKey(key);
+		}
+
+		public static string GetString(string key, string defaultValue = "") {
+			return Get(key, 's') ?? defaultValue;
+		}
+
+		public static int GetInt(string key, int defaultValue = 0) {
+			string v = Get(key, 'i');
+			return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
+		}
+
+		public static float GetFloat(string key, float defaultValue = 0) {
+			string v = Get(key, 'f');
+			return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
+		}
+
+		public static void SetString(string key, string value) {
+			P[key] = "s:" + value;
+		}
+
+		public static void SetInt(string key, int value) {
+			P[key] = "i:" + value.ToString(CultureInfo.InvariantCulture);
+		}
+
+		public static void SetFloat(string key, float value) {
+			P[key] = "f:" + value.ToString("R", CultureInfo.InvariantCulture);
+		}
+
+		public static void DeleteKey(string key) {
+			P.Remove(key);
+		}
+
+		public static void DeleteAll() {
+			P.Clear();
+		}
+
+		public static void Save() {
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllText(FilePath, JsonSerializer.Serialize(P));
+		}
+
+		internal static void Reset() {
+			prefs = new Dictionary<string, string>();
+		}
+	}
+}
