@@ -20,6 +20,7 @@ public class UserProfile {
 	public ProfileTO Data { get; private set; }
 	public PlayerRecords Records { get; private set; }
 	public Alliance Alliance { get; private set; }
+	public PlayerTroops Troops { get; private set; }
 
 	public string Name {
 		get { return Data.name; }
@@ -46,6 +47,7 @@ public class UserProfile {
 		UserProfile profile = new UserProfile();
 		profile.Data = JsonSerializer.Deserialize<ProfileTO>(json, jsonOptions);
 		profile.Records = new PlayerRecords(profile.Data.defences);
+		profile.Troops = new PlayerTroops(profile.Data.troops);
 		if (!string.IsNullOrEmpty(profile.Data.allianceId)) {
 			profile.Alliance = new Alliance(profile.Data.allianceId, profile.Data.allianceName);
 		}

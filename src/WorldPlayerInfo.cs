@@ -19,5 +19,5 @@ public class WorldPlayerInfo {
 	}
 
 	public WorldPlayerInfo(UserProfile profile)
-		: this(profile.Name, profile.Data.faction, Array.ConvertAll(profile.Data.troops, t => t.troopId), profile.Data.resources) {}
+		: this(profile.Name, profile.Data.faction, profile.Troops.Troops.ConvertAll(t => TroopUtils.GetTemplate(t).troopUpgradePath_id).ToArray(), profile.Data.resources) {}
 }

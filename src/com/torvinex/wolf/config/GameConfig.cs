@@ -25,6 +25,7 @@ namespace com.torvinex.wolf.config {
 		public CanvasConfig[] canvasConfigs = new CanvasConfig[0];
 		public FactionConfig[] factions = new FactionConfig[0];
 		public ContextTrigger[] contextTriggers = new ContextTrigger[0];
+		public TroopTemplate[] troopTemplates = new TroopTemplate[0];
 		// Each lookup gives null when no entry has the id.
 		public UnityAsset GetUnityAssetById(string id) { return Array.Find(unityAssets, e => e.id == id); }
 		public UnityAssetBundle GetUnityAssetBundleById(string id) { return Array.Find(unityAssetBundles, e => e.id == id); }
@@ -35,6 +36,7 @@ namespace com.torvinex.wolf.config {
 		public AllianceRole GetAllianceRoleConfigById(string id) { return Array.Find(allianceRoles, e => e.id == id); }
 		public BattleBoost GetBoostById(string id) { return Array.Find(boosts, e => e.id == id); }
 		public BuildingTemplate GetBuildingById(string id) { return Array.Find(buildings, e => e.id == id); }
+		public TroopTemplate GetTroopById(string id) { return Array.Find(troopTemplates, e => e.id == id); }
 		public PlayerSwitch GetPlayerSwitcheById(string id) { return Array.Find(playerSwitches, e => e.id == id); }
 		// One element per id, null where no class has it.
 		public TroopClass[] GetTroopClassesList(string[] ids) {

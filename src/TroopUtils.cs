@@ -1,0 +1,19 @@
+using System;
+using com.torvinex.wolf.config;
+using com.torvinex.wolf.model;
+
+/// <summary>
+/// Troop templates and levels from the game config.
+/// </summary>
+public static class TroopUtils {
+	public static TroopTemplate GetTemplate(TroopLevelTO troop) {
+		return Config.Shared.GetTroopById(troop.troopId);
+	}
+
+	/// <summary>
+	/// The level after the given one on the same upgrade path; null at the top.
+	/// </summary>
+	public static TroopTemplate GetNextLevel(TroopTemplate template) {
+		return Array.Find(Config.Shared.troopTemplates, t => t.troopUpgradePath_id == template.troopUpgradePath_id && t.level == template.level + 1);
+	}
+}
