@@ -24,6 +24,7 @@ public class Host {
 		// A new process: fresh device storage and the game's statics as the runtime first sets them.
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid());
 		typeof(Main).GetField("triedLogInBefore", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		typeof(App).GetField("initialised", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		typeof(SceneTransitions).GetField("worldLoadedThisSessionYet", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		Engine.RegisterScene("Main", () => new GameObject("Main").AddComponent<Main>());
 	}
@@ -47,6 +48,19 @@ public class Host {
 		}
 	}
 
+	/// <summary>
+	/// Starts the game server stand-in in this process, on a free port, over a copy of its data
+	/// file, and points the GameServer setting at it.
+	/// </summary>
+	public GameServer StartServer() {
+		Directory.CreateDirectory(Application.persistentDataPath);
+		string data = Path.Combine(Application.persistentDataPath, "players.json");
+		File.Copy(Path.Combine(AppContext.BaseDirectory, "GameServer.players.json"), data);
+		GameServer server = new GameServer(data, 0);
+		Set("GameServer=" + server.Url);
+		return server;
+	}
+
 	public void Start(string scene, bool battleSelf) {
 		Engine.RegisterScene("OfflineLogin", () => new GameObject("OfflineLogin").AddComponent<OfflineLogin>().BattleSelf = battleSelf);
 		Application.LoadLevel(scene);
@@ -54,14 +68,15 @@ public class Host {
 	}
 
 	/// <summary>
-	/// Runs frames until no travel or loading screen has been seen for a second of game time.
+	/// Runs frames until no travel, loading screen or coroutine has been seen for a second of game
+	/// time.
 	/// </summary>
 	public void RunUntilSettled() {
 		int quiet = 0;
 		for (int frame = 0; frame < MaxFrames && quiet < 30 && !Application.HasQuit; frame++) {
 			Engine.Frame();
 			bool travelling = Session.Exists && Session.Instance.Scenes.Travelling;
-			quiet = travelling || Transition.Transitioning ? 0 : quiet + 1;
+			quiet = travelling || Transition.Transitioning || Engine.Coroutines > 0 ? 0 : quiet + 1;
 			string transition = Transition.Transitioning ? "loading " + Transition.Type + " " + Transition.State + " '" + Transition.Text + "' " + StringUtils.Percent(Transition.Progress) : "";
 			if (transition != lastTransition && transition != "") {
 				output(transition);

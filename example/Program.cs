@@ -3,12 +3,24 @@ using System.Linq;
 
 /// <summary>
 /// Starts the game the way the engine would. Arguments: the scene (Main or OfflineLogin), then
-/// "battle" for OfflineLogin's battle against the player's own base, device settings as
-/// Key=Value, and taps as Type.Method or Type.Method:argument, made in order after the loading.
+/// "battle" for OfflineLogin's battle against the player's own base, "online" to play against the
+/// game server stand-in started in this process, device settings as Key=Value, and taps as
+/// Type.Method or Type.Method:argument, made in order after the loading.
+/// "server &lt;port&gt; &lt;data file&gt;" runs the game server stand-in alone until Enter.
 /// </summary>
 public static class Program {
 	public static void Main(string[] args) {
+		if (args.Length == 3 && args[0] == "server") {
+			using (GameServer server = new GameServer(args[2], int.Parse(args[1]))) {
+				Console.WriteLine("game server stand-in at " + server.Url);
+				Console.ReadLine();
+			}
+			return;
+		}
 		Host host = new Host(Console.WriteLine);
+		if (args.Contains("online")) {
+			host.StartServer();
+		}
 		foreach (string setting in args.Skip(1).Where(a => a.Contains('='))) {
 			host.Set(setting);
 		}

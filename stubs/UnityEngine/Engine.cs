@@ -17,6 +17,11 @@ namespace UnityEngine {
 		internal static int frame;
 		static bool booted;
 
+		// How many coroutines are running.
+		public static int Coroutines {
+			get { return coroutines.FindAll(c => !c.stopped).Count; }
+		}
+
 		// The current scene's name.
 		public static string Scene { get; private set; } = "";
 
