@@ -72,16 +72,21 @@ public class Host {
 
 	/// <summary>
 	/// Calls a public method, as a button's binding would: "Type.Method" or "Type.Method:argument"
-	/// on the live component of that type, or a static method of it.
+	/// on the live component of that type, or a static method of it. "@text" at the end taps the
+	/// component showing that label text. The argument is converted to the parameter's type.
 	/// </summary>
 	public void Tap(string tap) {
-		string[] parts = tap.Split(new[] { ':' }, 2);
+		string[] at = tap.Split('@');
+		string[] parts = at[0].Split(new[] { ':' }, 2);
 		string typeName = parts[0].Substring(0, parts[0].LastIndexOf('.'));
 		string methodName = parts[0].Substring(typeName.Length + 1);
 		Type type = typeof(Main).Assembly.GetTypes().First(t => t.Name == typeName);
 		object[] args = parts.Length > 1 ? new object[] { parts[1] } : new object[0];
 		MethodInfo method = type.GetMethods().First(m => m.Name == methodName && m.GetParameters().Length == args.Length);
-		object target = method.IsStatic ? null : Find(type).Last();
+		if (args.Length > 0) {
+			args[0] = Convert.ChangeType(args[0], method.GetParameters()[0].ParameterType);
+		}
+		object target = method.IsStatic ? null : Find(type).Last(c => at.Length == 1 || Labels(c.gameObject).Contains(": " + at[1] + "]"));
 		output("tap " + tap);
 		method.Invoke(target, args);
 		RunUntilSettled();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using com.torvinex.wolf.config;
 using raksha;
+using UnityEngine;
 
 /// <summary>
 /// Full screen view of one bundle; tracks view and close itself and closes when that bundle's

@@ -14,6 +14,15 @@ public static class Lang {
 		strings = JsonSerializer.Deserialize<Dictionary<string, string>>(asset.text);
 	}
 
+	// The key itself where no text has it; null for no key.
+	public static string Tran(string key) {
+		return key == null ? null : Tran(key, key);
+	}
+
+	public static string Tran(string key, string paramName, string paramValue, string defaultText) {
+		return Tran(key, new Dictionary<string, string> { { paramName, paramValue } }, defaultText);
+	}
+
 	public static string Tran(string key, string defaultText) {
 		string text;
 		return strings.TryGetValue(key, out text) ? text : defaultText;

@@ -1,12 +1,24 @@
 using com.torvinex.wolf.config;
 
 /// <summary>
-/// The shop, opened on one category.
+/// The shop, opened on one category, whose list closes with it.
 /// </summary>
 public class ShopDialog : BaseDialog {
 	public ShopCategory Category { get; private set; }
 
+	ShopCategoryDialog categoryDialog;
+
 	public static void ShowCategory(ShopCategory category) {
-		Open<ShopDialog>().Category = category;
+		ShopDialog shop = Open<ShopDialog>();
+		shop.Category = category;
+		shop.categoryDialog = Open<ShopCategoryDialog>();
+		shop.categoryDialog.Setup(shop, category);
+	}
+
+	public override void Close() {
+		if (categoryDialog) {
+			categoryDialog.Close();
+		}
+		base.Close();
 	}
 }

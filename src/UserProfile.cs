@@ -21,6 +21,7 @@ public class UserProfile {
 	public PlayerRecords Records { get; private set; }
 	public Alliance Alliance { get; private set; }
 	public PlayerTroops Troops { get; private set; }
+	public UserTimelines Timelines { get; private set; }
 
 	public string Name {
 		get { return Data.name; }
@@ -48,6 +49,7 @@ public class UserProfile {
 		profile.Data = JsonSerializer.Deserialize<ProfileTO>(json, jsonOptions);
 		profile.Records = new PlayerRecords(profile.Data.defences);
 		profile.Troops = new PlayerTroops(profile.Data.troops);
+		profile.Timelines = new UserTimelines(profile.Data.timelines);
 		if (!string.IsNullOrEmpty(profile.Data.allianceId)) {
 			profile.Alliance = new Alliance(profile.Data.allianceId, profile.Data.allianceName);
 		}

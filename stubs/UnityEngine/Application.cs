@@ -10,7 +10,11 @@ namespace UnityEngine {
 		Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
 	}
 
+	public enum RuntimePlatform { Android, IPhonePlayer }
+
 	public sealed class Application {
+		// Host: the platform the game runs on; an Android device unless set.
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		// Host: set once Quit() was called.
 		public static bool HasQuit { get; internal set; }
 		// Host: the last URL handed to OpenURL.

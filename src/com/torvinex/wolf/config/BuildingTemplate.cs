@@ -9,6 +9,8 @@ namespace com.torvinex.wolf.config {
 		public string id = string.Empty;
 		[DefaultValue(0)]
 		public int level;
+		public string[] tags = new string[0];
+		public RequirementSet requirements;
 		protected override void ReadKey(int _key, ProtoInput _input) {
 			switch (_key) {
 			case 1: id = _input.ReadString(); return;

@@ -7,6 +7,8 @@ namespace com.torvinex.wolf.config {
 	public class ClientChestTemplate : RakshaItem {
 		[DefaultValue("")]
 		public string id = string.Empty;
+		// The chest shows in the shop only while these pass.
+		public RequirementSet showRequirements;
 		protected override void ReadKey(int _key, ProtoInput _input) {
 			switch (_key) {
 			case 1: id = _input.ReadString(); return;

@@ -26,6 +26,10 @@ namespace com.torvinex.wolf.config {
 		public FactionConfig[] factions = new FactionConfig[0];
 		public ContextTrigger[] contextTriggers = new ContextTrigger[0];
 		public TroopTemplate[] troopTemplates = new TroopTemplate[0];
+		public FeatureConfig feature = new FeatureConfig();
+		public InAppPurchaseSku[] inAppPurchaseSkus = new InAppPurchaseSku[0];
+		public InAppPurchaseBundle[] inAppPurchaseBundles = new InAppPurchaseBundle[0];
+		public InAppPurchaseTimeline[] inAppPurchaseTimelines = new InAppPurchaseTimeline[0];
 		// Each lookup gives null when no entry has the id.
 		public UnityAsset GetUnityAssetById(string id) { return Array.Find(unityAssets, e => e.id == id); }
 		public UnityAssetBundle GetUnityAssetBundleById(string id) { return Array.Find(unityAssetBundles, e => e.id == id); }
@@ -37,6 +41,9 @@ namespace com.torvinex.wolf.config {
 		public BattleBoost GetBoostById(string id) { return Array.Find(boosts, e => e.id == id); }
 		public BuildingTemplate GetBuildingById(string id) { return Array.Find(buildings, e => e.id == id); }
 		public TroopTemplate GetTroopById(string id) { return Array.Find(troopTemplates, e => e.id == id); }
+		public InAppPurchaseSku GetInAppPurchaseSkuById(string id) { return Array.Find(inAppPurchaseSkus, e => e.id == id); }
+		public InAppPurchaseBundle GetInAppPurchaseBundleById(string id) { return Array.Find(inAppPurchaseBundles, e => e.id == id); }
+		public InAppPurchaseTimeline GetInAppPurchaseTimelineById(string id) { return Array.Find(inAppPurchaseTimelines, e => e.id == id); }
 		public PlayerSwitch GetPlayerSwitcheById(string id) { return Array.Find(playerSwitches, e => e.id == id); }
 		// One element per id, null where no class has it.
 		public TroopClass[] GetTroopClassesList(string[] ids) {

@@ -4,6 +4,7 @@ namespace com.torvinex.wolf.config {
 	/// </summary>
 	public class ShopCategory {
 		public string id;
+		public string name;
 		public ShopCategoryItem[] items = new ShopCategoryItem[0];
 	}
 }

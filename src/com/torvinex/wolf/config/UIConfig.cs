@@ -4,5 +4,7 @@ namespace com.torvinex.wolf.config {
 	/// </summary>
 	public class UIConfig {
 		public UnityAsset spaceBridgeDialog;
+		public UnityAsset timeLimitedBundleShopItem;
+		public UnityAsset bundleDialog;
 	}
 }

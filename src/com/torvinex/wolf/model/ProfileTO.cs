@@ -16,5 +16,6 @@ namespace com.torvinex.wolf.model {
 		public string allianceName;
 		public AllianceMembershipRequestTO membershipRequest;
 		public BattleResultTO[] defences = new BattleResultTO[0];
+		public TimelineStatusTO[] timelines = new TimelineStatusTO[0];
 	}
 }

@@ -1,0 +1,41 @@
+using com.torvinex.wolf.config;
+
+/// <summary>
+/// Evaluates requirement sets against a player's level and resources.
+/// </summary>
+public static class Requirements {
+	public class EvalResult {
+		public bool Passed = true;
+		internal bool otherFailed;
+
+		// Whether nothing but paying failed.
+		public bool IsCostRelatedRequirementOnly() {
+			return !otherFailed;
+		}
+	}
+
+	// The requirements against the session's player.
+	public static bool Eval(RequirementSet requirements) {
+		return Evaluate(requirements, UserProfile.Current).Passed;
+	}
+
+	public static EvalResult EvalBuilding(RequirementContext ctx) {
+		return Evaluate(ctx.Target.requirements, ctx.Profile);
+	}
+
+	static EvalResult Evaluate(RequirementSet set, UserProfile profile) {
+		EvalResult result = new EvalResult();
+		if (set == null) {
+			return result;
+		}
+		result.otherFailed = profile.Level < set.minLevel || set.maxLevel > 0 && profile.Level > set.maxLevel;
+		bool costFailed = false;
+		foreach (Resource cost in set.cost) {
+			int have;
+			profile.Data.resources.TryGetValue(cost.type, out have);
+			costFailed |= have < cost.amount;
+		}
+		result.Passed = !result.otherFailed && !costFailed;
+		return result;
+	}
+}
