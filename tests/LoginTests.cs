@@ -141,7 +141,7 @@ namespace Tests {
 			RootUI.Instance.CloseAllDialogs();
 			Session.Instance.Scenes.ShowSpaceBridgeDialog(true);
 			host.RunUntilSettled();
-			Assert.Equal("chests", ((ShopDialog) Dialogs.Last()).Category.id);
+			Assert.Equal("chests", Dialogs.OfType<ShopDialog>().Single().Category.id);
 			RootUI.Instance.CloseAllDialogs();
 			Config.Shared.shopCategories = Config.Shared.shopCategories.Take(1).ToArray();
 			Session.Instance.Scenes.ShowSpaceBridgeDialog(true);

@@ -32,6 +32,8 @@ namespace UnityEngine {
 		// One frame: time step, pending scene loads, Start, Update, coroutines, LateUpdate, OnGUI.
 		public static void Frame() {
 			frame++;
+			// While a download is in flight a frame lasts as long as a device's would.
+			if (WWW.pending > 0) System.Threading.Thread.Sleep(16);
 			while (loads.Count > 0) {
 				KeyValuePair<string, AsyncOperation> l = loads[0];
 				loads.RemoveAt(0);

@@ -9,12 +9,15 @@ using System.Threading.Tasks;
 namespace UnityEngine {
 	public sealed class WWW {
 		static readonly HttpClient client = new HttpClient();
+		// Requests in flight.
+		internal static int pending;
 		volatile bool done;
 		volatile float got;
 		string err;
 		byte[] data;
 
 		public WWW(string url) {
+			System.Threading.Interlocked.Increment(ref pending);
 			Task.Run(() => Fetch(url));
 		}
 
@@ -37,6 +40,7 @@ namespace UnityEngine {
 			}
 			got = 1;
 			done = true;
+			System.Threading.Interlocked.Decrement(ref pending);
 		}
 
 		public bool isDone {
