@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.IO;
 using System.Text;
+using com.torvinex.wolf.config;
 using raksha;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -72,7 +73,9 @@ public class Host {
 
 	/// <summary>
 	/// Calls a public method, as a button's binding would: "Type.Method" or "Type.Method:argument"
-	/// on the live component of that type, or a static method of it.
+	/// on the live component of that type, or a static method of it. A building panel not on screen is made from its
+	/// placeholder prefab, as a tap on the building would open it, and its argument names the building (below); a
+	/// part of the profile (e.g. PlayerTroops) is the session's.
 	/// </summary>
 	public void Tap(string tap) {
 		string[] parts = tap.Split(new[] { ':' }, 2);
@@ -81,10 +84,35 @@ public class Host {
 		Type type = typeof(Main).Assembly.GetTypes().First(t => t.Name == typeName);
 		object[] args = parts.Length > 1 ? new object[] { parts[1] } : new object[0];
 		MethodInfo method = type.GetMethods().First(m => m.Name == methodName && m.GetParameters().Length == args.Length);
-		object target = method.IsStatic ? null : Find(type).Last();
+		if (args.Length > 0 && method.GetParameters()[0].ParameterType == typeof(TileEntity)) {
+			args[0] = Building(parts[1]);
+		}
+		object target = method.IsStatic ? null : Target(type);
 		output("tap " + tap);
 		method.Invoke(target, args);
 		RunUntilSettled();
+	}
+
+	static object Target(Type type) {
+		if (!typeof(Component).IsAssignableFrom(type)) {
+			return typeof(UserProfile).GetProperties().First(p => p.PropertyType == type).GetValue(Session.Instance.Profile);
+		}
+		Component live = Find(type).LastOrDefault();
+		if (live || !typeof(CanvasContextBase).IsAssignableFrom(type)) {
+			return live;
+		}
+		CanvasContextBase panel = ((GameObject) Object.Instantiate(Resources.Load(type.Name))).GetComponent<CanvasContextBase>();
+		panel.Ended += () => Object.Destroy(panel.gameObject);
+		return panel;
+	}
+
+	/// <summary>
+	/// A building of the config by id; "id:building" or "id:upgrading" while that work has an hour to go.
+	/// </summary>
+	public static TileEntity Building(string arg) {
+		string[] parts = arg.Split(':');
+		long end = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds + 3600;
+		return new TileEntity(Config.Shared.GetBuildingById(parts[0]), new EntityBuilding(parts.Length > 1 ? end : 0, arg.EndsWith(":upgrading")));
 	}
 
 	static IEnumerable<Component> Find(Type type) {
@@ -102,7 +130,18 @@ public class Host {
 		if (RootUI.Exists) {
 			foreach (BaseDialog dialog in RootUI.Instance.Dialogs) {
 				screen.AppendLine("dialog " + dialog.GetType().Name + Labels(dialog.gameObject));
+				foreach (SAPooledUITable table in dialog.GetComponentsInChildren<SAPooledUITable>()) {
+					screen.AppendLine("  table scrolled to " + table.ScrollView.transform.localPosition.y);
+					Transform t = table.transform;
+					foreach (Transform row in Enumerable.Range(0, t.childCount).Select(t.GetChild).Where(r => r.gameObject.activeSelf && r.name.All(char.IsDigit)).OrderBy(r => int.Parse(r.name))) {
+						screen.AppendLine("  row " + row.name + ":" + Labels(row.gameObject));
+					}
+				}
 			}
+		}
+		foreach (Component panel in Find(typeof(CanvasContextBase))) {
+			string hidden = string.Concat(panel.GetComponentsInChildren<Transform>(true).Where(t => !t.gameObject.activeSelf).Select(t => " [" + t.name + " hidden]"));
+			screen.AppendLine("panel " + panel.GetType().Name + Labels(panel.gameObject) + hidden);
 		}
 		if (WorldView.Current) {
 			screen.AppendLine("world: " + WorldView.Current.World.Setup);
@@ -114,7 +153,9 @@ public class Host {
 		return screen.ToString();
 	}
 
+	// The labels with text, but for the rows of tables, which are listed apart.
 	static string Labels(GameObject go) {
-		return string.Concat(go.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).Select(l => " [" + l.name + ": " + l.text + "]"));
+		IEnumerable<UILabel> rows = go.GetComponentsInChildren<SAPooledUITable>().SelectMany(t => t.GetComponentsInChildren<UILabel>());
+		return string.Concat(go.GetComponentsInChildren<UILabel>().Except(rows).Where(l => !string.IsNullOrEmpty(l.text)).Select(l => " [" + l.name + ": " + l.text + "]"));
 	}
 }

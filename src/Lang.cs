@@ -19,6 +19,15 @@ public static class Lang {
 		return strings.TryGetValue(key, out text) ? text : defaultText;
 	}
 
+	// Without a default text the key stands for a missing text.
+	public static string Tran(string key) {
+		return Tran(key, key);
+	}
+
+	public static string Tran(string key, Dictionary<string, string> parameters) {
+		return Tran(key, parameters, key);
+	}
+
 	public static string Tran(string key, Dictionary<string, string> parameters, string defaultText) {
 		string text = Tran(key, defaultText);
 		foreach (KeyValuePair<string, string> parameter in parameters) {

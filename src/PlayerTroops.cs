@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using com.torvinex.wolf.config;
 using com.torvinex.wolf.model;
@@ -7,6 +8,9 @@ using com.torvinex.wolf.model;
 /// </summary>
 public class PlayerTroops {
 	public List<TroopLevelTO> Troops { get; private set; }
+	public event Action<int, TroopLevelTO> UpgradeStarted;
+	public event Action<int, TroopLevelTO> UpgradeFinished;
+	public event Action<int, TroopLevelTO> OnTechniqueLevelUpgraded;
 
 	public PlayerTroops(IEnumerable<TroopLevelTO> troops) {
 		Troops = new List<TroopLevelTO>(troops);
@@ -18,5 +22,28 @@ public class PlayerTroops {
 
 	public TroopLevelTO GetTroopLevelByUpgradePathId(string upgradePathId) {
 		return Troops.Find(t => TroopUtils.GetTemplate(t).troopUpgradePath_id == upgradePathId);
+	}
+
+	// Troops not in the workshop whose XP has reached a next level that is a workshop stage.
+	public List<TroopLevelTO> FindStageUpgradeableTroops() {
+		return Troops.FindAll(t => {
+			TroopTemplate next = TroopUtils.GetNextLevel(TroopUtils.GetTemplate(t));
+			return next != null && next.troopStage != null && t.xp >= next.xpRequired && t.upgradeStageStartTime == 0;
+		});
+	}
+
+	// Puts the troop in the workshop for its next level.
+	public void StartUpgrade(string troopId) {
+		TroopLevelTO troop = GetTroopLevelByTroopId(troopId);
+		troop.upgradeStageStartTime = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds;
+		UpgradeStarted?.Invoke(Troops.IndexOf(troop), troop);
+	}
+
+	// Raises the troop to its next level, out of the workshop.
+	public void FinishUpgrade(string troopId) {
+		TroopLevelTO troop = GetTroopLevelByTroopId(troopId);
+		troop.troopId = TroopUtils.GetNextLevel(TroopUtils.GetTemplate(troop)).id;
+		troop.upgradeStageStartTime = 0;
+		UpgradeFinished?.Invoke(Troops.IndexOf(troop), troop);
 	}
 }

@@ -22,4 +22,18 @@ public class SpaceBridgeDialog : BaseDialog {
 			yield return null;
 		}
 	}
+
+	// The chests the player holds, waiting to be opened here.
+	public static int GetNumChestsToShow() {
+		return Session.Instance.Profile.Data.chests.Length;
+	}
+
+	// Opens the space bridge behind its loading screen.
+	public static void Show() {
+		Session.Instance.Scenes.ShowSpaceBridgeDialog();
+	}
+
+	public static void ShowChestShop() {
+		ShopDialog.ShowCategory(ConfigUtils.GetChestShopCategory());
+	}
 }

@@ -134,8 +134,8 @@ public class TroopSelectorGrid : MonoBehaviour
 			bool isFirst = true;
 			if (troopList != null)
 			{
-				// Assigned rather than added, so the count reflects only the current section.
-				totalCount = troopList.Count;
+				// Added, as the power is, so the count covers this and all earlier sections.
+				totalCount += troopList.Count;
 
 				for(int i=0; i<troopList.Count;)
 				{

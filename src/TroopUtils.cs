@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using com.torvinex.wolf.config;
 using com.torvinex.wolf.model;
 
@@ -15,5 +17,15 @@ public static class TroopUtils {
 	/// </summary>
 	public static TroopTemplate GetNextLevel(TroopTemplate template) {
 		return Array.Find(Config.Shared.troopTemplates, t => t.troopUpgradePath_id == template.troopUpgradePath_id && t.level == template.level + 1);
+	}
+
+	// 100 a level plus the XP the level takes.
+	public static int GetTroopPower(TroopTemplate template) {
+		return 100 * template.level + template.xpRequired;
+	}
+
+	// Strongest first, equal power by id.
+	public static List<TroopTemplate> SortByPower(List<TroopTemplate> troops) {
+		return troops.OrderByDescending(GetTroopPower).ThenBy(t => t.id, StringComparer.Ordinal).ToList();
 	}
 }

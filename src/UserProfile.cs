@@ -21,6 +21,8 @@ public class UserProfile {
 	public PlayerRecords Records { get; private set; }
 	public Alliance Alliance { get; private set; }
 	public PlayerTroops Troops { get; private set; }
+	public PlayerScheduledItems ScheduledItems { get; private set; }
+	public RoosterData RoosterData { get; } = new RoosterData();
 
 	public string Name {
 		get { return Data.name; }
@@ -48,6 +50,8 @@ public class UserProfile {
 		profile.Data = JsonSerializer.Deserialize<ProfileTO>(json, jsonOptions);
 		profile.Records = new PlayerRecords(profile.Data.defences);
 		profile.Troops = new PlayerTroops(profile.Data.troops);
+		profile.ScheduledItems = new PlayerScheduledItems(profile.Data.scheduledItems);
+		ServerTime.Instance.Sync(profile.Data.serverTime);
 		if (!string.IsNullOrEmpty(profile.Data.allianceId)) {
 			profile.Alliance = new Alliance(profile.Data.allianceId, profile.Data.allianceName);
 		}

@@ -4,5 +4,8 @@ namespace com.torvinex.wolf.config {
 	/// </summary>
 	public class ShopCategoryItem {
 		public ClientChestTemplate chest;
+		public string itemId;
+		// Above 0, the item is free and can be taken again this many hours after the last time.
+		public uint scheduledCoolDownInHours;
 	}
 }

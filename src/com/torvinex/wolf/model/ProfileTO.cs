@@ -16,5 +16,11 @@ namespace com.torvinex.wolf.model {
 		public string allianceName;
 		public AllianceMembershipRequestTO membershipRequest;
 		public BattleResultTO[] defences = new BattleResultTO[0];
+		// The chests the player holds, by chest id.
+		public string[] chests = new string[0];
+		// When the player last took each shop item with a cooldown (unix seconds), by item id.
+		public Dictionary<string, long> scheduledItems = new Dictionary<string, long>();
+		// The server's time as it sent the profile (unix seconds).
+		public long serverTime;
 	}
 }

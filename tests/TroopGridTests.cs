@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.torvinex.wolf.config;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Tests {
+	public class TroopGridTests {
+		readonly Host host = new Host(s => { });
+
+		public TroopGridTests() {
+			host.Set("MockedComms=1");
+			host.Start("Main", false);
+		}
+
+		static string Label(Component c, string name) {
+			return c.GetComponentsInChildren<UILabel>().First(l => l.name == name).text;
+		}
+
+		// The troops in a row of the table, front tile as null.
+		static TroopTemplate[] Row(int index) {
+			Transform t = Object.FindObjectOfType<SAPooledUITable>().transform;
+			Transform row = Enumerable.Range(0, t.childCount).Select(t.GetChild).First(r => r.gameObject.activeSelf && r.name == index.ToString());
+			return row.GetComponentsInChildren<TroopSelectorGridItem>().Select(i => i.GetTroopTemplate()).ToArray();
+		}
+
+		CanvasContextBase Panel(string tap) {
+			host.Tap(tap);
+			return Object.FindObjectsOfType<CanvasContextBase>().Last();
+		}
+
+		[Fact]
+		public void TeamScreenShowsTroopsByPowerAndRebuildsOnUpgrade() {
+			host.Tap("SceneTransitions.GoToTeamScreen");
+			TroopSelectorDialog dialog = Object.FindObjectOfType<TroopSelectorDialog>();
+			Assert.Equal(new[] { null, "bumblebee_2", "prime_1" }, Row(1).Select(t => t?.id));
+			Assert.Equal("450", Label(dialog, "combinedPower"));
+			Object.FindObjectsOfType<TroopSelectorGridItem>().First(i => i.GetTroopTemplate()?.id == "prime_1").OnClick();
+			Assert.Equal(160f, Object.FindObjectOfType<SAPooledUITable>().ScrollView.transform.localPosition.y);
+			Assert.Contains(dialog.GetComponentsInChildren<UILabel>(), l => l.text == "Selected");
+			host.Tap("PlayerTroops.FinishUpgrade:prime_1");
+			Assert.Equal(new[] { null, "prime_2", "bumblebee_2" }, Row(1).Select(t => t?.id));
+			Assert.Equal("750", Label(dialog, "combinedPower"));
+		}
+
+		[Fact]
+		public void PanelsShowResearchLabUpgradeableCountAndShopCrystals() {
+			Session.Instance.Profile.Troops.Troops[0].troopId = "prime_2";
+			Session.Instance.Profile.Troops.Troops[0].xp = 500;
+			CanvasContextBase panel = Panel("CanvasContextBlacksmith.Populate:blacksmith_2");
+			Assert.Equal("Level 2", Label(panel, "ItemLevelLabel"));
+			Assert.Equal("1", Label(panel, "count"));
+			Assert.Contains(panel.GetComponentsInChildren<Transform>(), t => t.name == "accessResearchLab");
+			host.Tap("PlayerTroops.StartUpgrade:prime_2");
+			Assert.Equal("0", Label(panel, "count"));
+			Session.Instance.Profile.Data.scheduledItems.Clear();
+			panel = Panel("CanvasContextSpaceBridge.Populate:spacebridge_1");
+			Assert.Contains(panel.GetComponentsInChildren<UILabel>(), l => l.text == "Free crystals in the shop: 1");
+		}
+
+		[Fact]
+		public void FirstRowHoldsOneTroopFewerWithFrontTile() {
+			host.Tap("SceneTransitions.GoToTeamScreen");
+			TroopSelectorGrid grid = Object.FindObjectOfType<TroopSelectorGrid>();
+			List<TroopTemplate> all = Config.Shared.troopTemplates.ToList();
+			grid.Show(all, new TroopGridParams { showMarketing = true });
+			Assert.Equal(2, Row(1).Count(t => t != null));
+			Assert.Contains(all[2], Row(2));
+			grid.Show(all, new TroopGridParams());
+			Assert.Equal(3, Row(1).Intersect(all.Take(3)).Count());
+		}
+
+		[Fact]
+		public void TwoSectionsTotalBothSectionsOnSharedLabels() {
+			host.Tap("SceneTransitions.GoToTeamScreen");
+			TroopSelectorDialog dialog = Object.FindObjectOfType<TroopSelectorDialog>();
+			UILabel count = dialog.GetComponentsInChildren<UILabel>().First(l => l.name == "botTotal");
+			UILabel power = dialog.GetComponentsInChildren<UILabel>().First(l => l.name == "combinedPower");
+			Func<string, TroopSelectorGrid.SectionDefinition> section = id => new TroopSelectorGrid.SectionDefinition {
+				Troops = new List<TroopTemplate> { Config.Shared.GetTroopById(id) }, GridParams = new TroopGridParams(), BotTotal = count, CombinedPower = power };
+			Object.FindObjectOfType<TroopSelectorGrid>().Show(new[] { section("prime_1"), section("bumblebee_2") });
+			Assert.Equal("2", count.text);
+			Assert.Equal("450", power.text);
+		}
+
+		[Fact]
+		public void UnderConstructionCountsOneLevelBelowItsTemplate() {
+			CanvasContextBase panel = Panel("CanvasContextBlacksmith.Populate:blacksmith_1:building");
+			Assert.Equal("Under Construction", Label(panel, "ItemLevelLabel"));
+			Assert.DoesNotContain(panel.GetComponentsInChildren<Transform>(), t => t.name == "accessResearchLab");
+			panel = Panel("CanvasContextBlacksmith.Populate:blacksmith_2:building");
+			Assert.Equal("Level 1", Label(panel, "ItemLevelLabel"));
+		}
+
+		[Fact]
+		public void FreeCrystalWaitIsTakenFromTheItemWaitingLongest() {
+			ShopCategory shop = ConfigUtils.GetChestShopCategory();
+			shop.items = shop.items.Append(new ShopCategoryItem { itemId = "late", scheduledCoolDownInHours = 24 }).ToArray();
+			long now = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds;
+			Session.Instance.Profile.Data.scheduledItems["late"] = now - 10 * 3600;
+			Session.Instance.Profile.Data.scheduledItems["free-crystal"] = now - 20 * 3600;
+			CanvasContextBase panel = Panel("CanvasContextSpaceBridge.Populate:spacebridge_1");
+			Assert.Contains(panel.GetComponentsInChildren<UILabel>(), l => l.text == "Next free crystal in 4h 0m");
+		}
+	}
+}
