@@ -24,8 +24,8 @@ public static class ConfigUtils {
 		ShopCategory shop = GetChestShopCategory();
 		DateTime now = ServerTime.Instance.GetCurrentTime();
 		foreach (ShopCategoryItem item in shop == null ? new ShopCategoryItem[0] : shop.items) {
-			long? taken = profile.ScheduledItems.GetLastPurchaseTimeForItem(item.itemId);
-			if (item.scheduledCoolDownInHours > 0 && taken.HasValue) {
+			long? taken = item.scheduledCoolDownInHours > 0 ? profile.ScheduledItems.GetLastPurchaseTimeForItem(item.itemId) : null;
+			if (taken.HasValue) {
 				DateTime free = DateUtils.UnixTimeStampToDateTime(taken.Value).AddHours(item.scheduledCoolDownInHours);
 				if (free > now) {
 					times.Add(new KeyValuePair<ShopCategoryItem, DateTime>(item, free));
