@@ -28,6 +28,10 @@ public static class Lang {
 		return strings.TryGetValue(key, out text) ? text : defaultText;
 	}
 
+	public static string Tran(string key, Dictionary<string, string> parameters) {
+		return Tran(key, parameters, key);
+	}
+
 	public static string Tran(string key, Dictionary<string, string> parameters, string defaultText) {
 		string text = Tran(key, defaultText);
 		foreach (KeyValuePair<string, string> parameter in parameters) {

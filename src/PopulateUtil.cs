@@ -1,5 +1,5 @@
 /// <summary>
-/// Fills widgets, hiding those left without content.
+/// Fills widgets that a prefab may leave out, hiding those left without content.
 /// </summary>
 public static class PopulateUtil {
 	// Shows the text, or hides the label when there is none.
@@ -9,5 +9,11 @@ public static class PopulateUtil {
 		}
 		label.text = text ?? "";
 		label.gameObject.SetActive(!string.IsNullOrEmpty(text));
+	}
+
+	public static void Populate(this UILabel label, string text) {
+		if (label) {
+			label.text = text;
+		}
 	}
 }

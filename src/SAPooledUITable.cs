@@ -3,16 +3,24 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A vertical table of cells made by a populator from pooled instances. Unless all cells are
-/// generated at once, one page is made now and a page more each frame.
+/// A vertical table of rows made by a populator from pooled instances, each named by its index.
+/// Unless all rows are generated at once, one page is made now and a page more each frame;
+/// scrolling makes the rows in view (widened by CustomPopulateRegionBounding) at once.
 /// </summary>
 public class SAPooledUITable : MonoBehaviour {
-	public float CellHeight = 100f;
+	[SerializeField] UIScrollView scrollView;
+	public float CellHeight = 160f;
 	public int PageSize = 6;
 
-	// Keep cells that are not in use (inactive) in the pool, instead of destroying them.
+	// Keep rows that are not in use (inactive) in the pool, instead of destroying them.
 	public bool KeepInvisible { get; set; }
 	public bool GenerateAllCellsFromStart { get; set; }
+	public float CustomPopulateRegionBounding { get; set; }
+
+	// Its transform's y is how far the table is scrolled down.
+	public UIScrollView ScrollView {
+		get { return scrollView; }
+	}
 
 	readonly List<KeyValuePair<Component, Component>> pool = new List<KeyValuePair<Component, Component>>();
 	readonly List<GameObject> cells = new List<GameObject>();
@@ -35,9 +43,22 @@ public class SAPooledUITable : MonoBehaviour {
 		}
 	}
 
+	// Builds the first rows now.
+	public void PrePopulateCells(int count) {
+		Generate(count - cells.Count);
+	}
+
+	public void ScrollToIndex(int index) {
+		scrollView.transform.localPosition = new Vector3(0, index * CellHeight, 0);
+		Generate(index + (int) Math.Ceiling((Screen.height + CustomPopulateRegionBounding) / CellHeight) - cells.Count);
+	}
+
 	void Generate(int n) {
 		while (n-- > 0 && cells.Count < count) {
-			cells.Add(make(cells.Count));
+			GameObject cell = make(cells.Count);
+			cell.name = cells.Count.ToString();
+			cell.transform.SetParent(transform);
+			cells.Add(cell);
 		}
 		if (cells.Count == count && !KeepInvisible) {
 			pool.RemoveAll(p => {
@@ -65,7 +86,7 @@ public class SAPooledUITable : MonoBehaviour {
 		return instance;
 	}
 
-	// Lays the cells out top down.
+	// Lays the rows out top down.
 	public void Refresh() {
 		for (int i = 0; i < cells.Count; i++) {
 			cells[i].transform.localPosition = new Vector3(0, -i * CellHeight, 0);

@@ -22,6 +22,8 @@ public class UserProfile {
 	public Alliance Alliance { get; private set; }
 	public PlayerTroops Troops { get; private set; }
 	public UserTimelines Timelines { get; private set; }
+	public PlayerScheduledItems ScheduledItems { get; private set; }
+	public RoosterData RoosterData { get; } = new RoosterData();
 
 	public string Name {
 		get { return Data.name; }
@@ -50,6 +52,8 @@ public class UserProfile {
 		profile.Records = new PlayerRecords(profile.Data.defences);
 		profile.Troops = new PlayerTroops(profile.Data.troops);
 		profile.Timelines = new UserTimelines(profile.Data.timelines);
+		profile.ScheduledItems = new PlayerScheduledItems(profile.Data.scheduledItems);
+		ServerTime.Instance.Sync(profile.Data.serverTime);
 		if (!string.IsNullOrEmpty(profile.Data.allianceId)) {
 			profile.Alliance = new Alliance(profile.Data.allianceId, profile.Data.allianceName);
 		}

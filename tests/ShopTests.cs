@@ -33,7 +33,7 @@ namespace Tests {
 		public void SpaceBridgeOpensTheChestCategory() {
 			StartShop("MockedComms=1");
 			host.Tap("SceneTransitions.ShowSpaceBridgeDialog:true");
-			Assert.Equal(new[] { "Spring Sale", "barracks", "Bronze Chest", "Crystal Pouch + Crystal Chest", "factory", "Starter Pack", "turret (locked)", "radar (locked)" }, Entries());
+			Assert.Equal(new[] { "Spring Sale", "barracks", "Bronze Chest", "Crystal Pouch + Crystal Chest", "factory", "Starter Pack", "Bronze Chest", "turret (locked)", "radar (locked)" }, Entries());
 			Assert.Equal(new[] { "Chests" }, Labels(Open<ShopCategoryDialog>(), "title"));
 		}
 
@@ -60,7 +60,7 @@ namespace Tests {
 			StartShop("MockedComms=1");
 			Config.Shared.feature.disableIAPs["default"] = true;
 			host.Tap("SceneTransitions.ShowSpaceBridgeDialog:true");
-			Assert.Equal(new[] { "barracks", "Bronze Chest", "factory", "turret (locked)", "radar (locked)" }, Entries());
+			Assert.Equal(new[] { "barracks", "Bronze Chest", "factory", "Bronze Chest", "turret (locked)", "radar (locked)" }, Entries());
 		}
 
 		[Fact]

@@ -12,7 +12,6 @@ namespace com.torvinex.wolf.config {
 		public bool debug;
 		// Grouped items of a category share one entry.
 		public bool group;
-		public uint scheduledCoolDownInHours;
 
 		public BuildingTemplate building {
 			get { return Config.Shared.GetBuildingById(building_id); }
@@ -21,5 +20,8 @@ namespace com.torvinex.wolf.config {
 		public InAppPurchaseBundle inAppPurchaseBundle {
 			get { return Config.Shared.GetInAppPurchaseBundleById(inAppPurchaseBundle_id); }
 		}
+		public string itemId;
+		// Above 0, the item is free and can be taken again this many hours after the last time.
+		public uint scheduledCoolDownInHours;
 	}
 }
