@@ -10,4 +10,8 @@ public class AuthSettings {
 		PlayerPrefs.SetString("AuthSettings.Cinta", Cinta);
 		PlayerPrefs.Save();
 	}
+
+	public void Clear() {
+		Cinta = string.Empty;
+	}
 }

@@ -11,6 +11,10 @@ public static class Config {
 		get { return Shared.globals; }
 	}
 
+	public static UIConfig UIConfig {
+		get { return Shared.uiConfig; }
+	}
+
 	public static void Load(string json) {
 		Shared = RakshaJson.Deserialize<GameConfig>(json);
 	}

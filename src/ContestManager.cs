@@ -1,6 +1,17 @@
+using UnityEngine;
+
 /// <summary>
 /// The contests the player takes part in.
 /// </summary>
 public class ContestManager {
 	public WarContest War { get; } = new WarContest();
+
+	// A display for each contest running for the player: the war while in an alliance.
+	public void PopulateCanvasDisplays(UIWidget area) {
+		if (Session.Instance.MyAlliance != null) {
+			UILabel war = new GameObject("WarContest").AddComponent<UILabel>();
+			war.transform.SetParent(area.transform);
+			war.text = Lang.Tran("contest-war", "Alliance War");
+		}
+	}
 }

@@ -7,4 +7,10 @@ public static class FactionUtils {
 		return Array.Find(bundles, b => faction != null && b.faction == faction.id)
 			?? Array.Find(bundles, b => string.IsNullOrEmpty(b.faction));
 	}
+
+	// The named sound event; a faction-specific one is the player's faction's version of it.
+	public static void PostSoundEvent(string name, bool factionSpecific) {
+		UserProfile profile = UserProfile.Current;
+		Sound.PostEvent(factionSpecific && profile != null ? profile.Data.faction + "_" + name : name);
+	}
 }

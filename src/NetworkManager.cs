@@ -26,4 +26,11 @@ public class NetworkManager {
 			onProfile(answer.RootElement.GetProperty("profile").GetRawText());
 		}
 	}
+
+	// Sends a GET to the server and hands on the answer's text, or null when the request failed.
+	public IEnumerator Get(string query, Action<string> onAnswer) {
+		WWW www = new WWW(EnvironmentPrefs.ServerUrl + query);
+		yield return www;
+		onAnswer(www.error == null ? www.text : null);
+	}
 }

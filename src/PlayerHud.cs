@@ -6,6 +6,7 @@ using System.Linq;
 using UnityEngine;
 
 using com.torvinex.wolf.config;
+using Logger=com.torvinex.logging.Logger;
 
 using Holoville.HOTween;
 using Holoville.HOTween.Core;

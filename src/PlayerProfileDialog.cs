@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using com.torvinex.wolf.config;
+using com.torvinex.wolf.model;
 using SA.Common.Pattern;
 using SA.Common.Util;
 

@@ -19,4 +19,9 @@ public class PlayerTroops {
 	public TroopLevelTO GetTroopLevelByUpgradePathId(string upgradePathId) {
 		return Troops.Find(t => TroopUtils.GetTemplate(t).troopUpgradePath_id == upgradePathId);
 	}
+
+	// The templates of the troops that are not locked.
+	public List<TroopTemplate> GetTroopsAvailable() {
+		return Troops.FindAll(t => !TroopUtils.IsLocked(t)).ConvertAll(TroopUtils.GetTemplate);
+	}
 }

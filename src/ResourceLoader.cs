@@ -11,6 +11,10 @@ using Object = UnityEngine.Object;
 public class ResourceLoader {
 	public static ResourceLoader Instance { get; } = new ResourceLoader();
 
+	public static Object Instantiate(Object original) {
+		return Object.Instantiate(original);
+	}
+
 	public Object Load(UnityAsset asset) {
 		return Resources.Load(asset.path);
 	}

@@ -32,6 +32,10 @@ public class RootUI : MonoBehaviour {
 		}
 	}
 
+	public bool HasDialog {
+		get { return Dialogs.Count > 0; }
+	}
+
 	public void CloseAllDialogs() {
 		foreach (BaseDialog dialog in new List<BaseDialog>(Dialogs)) {
 			dialog.Close();

@@ -16,4 +16,10 @@ public static class TroopUtils {
 	public static TroopTemplate GetNextLevel(TroopTemplate template) {
 		return Array.Find(Config.Shared.troopTemplates, t => t.troopUpgradePath_id == template.troopUpgradePath_id && t.level == template.level + 1);
 	}
+
+	// A troop is locked until it has the sparks its upgrade path needs.
+	public static bool IsLocked(TroopLevelTO troop) {
+		TroopUpgradePath path = Config.Shared.GetTroopUpgradePathById(GetTemplate(troop).troopUpgradePath_id);
+		return path != null && troop.sparks < path.troopUnlockSparkRequired;
+	}
 }

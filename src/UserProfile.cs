@@ -1,5 +1,7 @@
+using System;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using com.torvinex.wolf.config;
 using com.torvinex.wolf.model;
 
 /// <summary>
@@ -21,6 +23,14 @@ public class UserProfile {
 	public PlayerRecords Records { get; private set; }
 	public Alliance Alliance { get; private set; }
 	public PlayerTroops Troops { get; private set; }
+	public PlayerResources Resources { get; private set; }
+	public ProfileInfo Info { get; private set; }
+	public PlayerStats Stats { get; private set; }
+	public PlayerContests Contests { get; } = new PlayerContests();
+	public SnsPreferenceTO snsPreferenceTO = new SnsPreferenceTO();
+
+	public event Action NameChanged;
+	public event Action AllianceMembershipChanged;
 
 	public string Name {
 		get { return Data.name; }
@@ -28,6 +38,10 @@ public class UserProfile {
 
 	public int Level {
 		get { return Data.level; }
+	}
+
+	public int CastleLevel {
+		get { return Data.castleLevel; }
 	}
 
 	public bool InAlliance {
@@ -48,9 +62,25 @@ public class UserProfile {
 		profile.Data = JsonSerializer.Deserialize<ProfileTO>(json, jsonOptions);
 		profile.Records = new PlayerRecords(profile.Data.defences);
 		profile.Troops = new PlayerTroops(profile.Data.troops);
+		profile.Resources = new PlayerResources(profile.Data.resources);
+		profile.Info = new ProfileInfo(profile.Data, profile.Resources);
+		profile.Stats = new PlayerStats(profile.Data.stats);
 		if (!string.IsNullOrEmpty(profile.Data.allianceId)) {
 			profile.Alliance = new Alliance(profile.Data.allianceId, profile.Data.allianceName);
 		}
 		return profile;
+	}
+
+	public FactionConfig GetFactionConfig() {
+		return Array.Find(Config.Shared.factions, f => f.id == Data.faction);
+	}
+
+	// Uses up one of the renames left.
+	public void Rename(string name) {
+		Data.name = name;
+		Data.nameChangesAvailable--;
+		if (NameChanged != null) {
+			NameChanged();
+		}
 	}
 }

@@ -20,6 +20,9 @@ public class WorldSession {
 	// The view built for this world is shown.
 	public IEnumerator OnAfterWorldViewLoaded(WorldView view) {
 		view.Visible = true;
+		if (world.Setup is HomeWorldSetup) {
+			CanvasHud.Show(view);
+		}
 		Logger.InfoCh("world", "Entered", world.Setup);
 		yield break;
 	}

@@ -26,6 +26,10 @@ namespace com.torvinex.wolf.config {
 		public FactionConfig[] factions = new FactionConfig[0];
 		public ContextTrigger[] contextTriggers = new ContextTrigger[0];
 		public TroopTemplate[] troopTemplates = new TroopTemplate[0];
+		// The XP each player level starts at, level 1 first.
+		public int[] playerLevels = new int[0];
+		public PlayerStat[] playerStats = new PlayerStat[0];
+		public System.Collections.Generic.Dictionary<ResourceType, int> resourceCaps = new System.Collections.Generic.Dictionary<ResourceType, int>();
 		// Each lookup gives null when no entry has the id.
 		public UnityAsset GetUnityAssetById(string id) { return Array.Find(unityAssets, e => e.id == id); }
 		public UnityAssetBundle GetUnityAssetBundleById(string id) { return Array.Find(unityAssetBundles, e => e.id == id); }

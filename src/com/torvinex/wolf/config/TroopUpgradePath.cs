@@ -11,6 +11,8 @@ namespace com.torvinex.wolf.config {
 		public int troopUnlockSparkRequired;
 		[DefaultValue(false)]
 		public bool hidden;
+		// Read from the JSON config only.
+		public TroopIdentityTemplate troopIdentity;
 		protected override void ReadKey(int _key, ProtoInput _input) {
 			switch (_key) {
 			case 1: id = _input.ReadString(); return;

@@ -4,5 +4,10 @@ namespace com.torvinex.wolf.config {
 	/// </summary>
 	public class UIConfig {
 		public UnityAsset spaceBridgeDialog;
+		public CanvasHudConfig canvasHudConfig;
+		public UnityAsset playerProfileDialog;
+		public UnityAsset recoveryCodeDialog;
+		public UnityAsset settingsDialog;
+		public UnityAsset customJapanFont;
 	}
 }

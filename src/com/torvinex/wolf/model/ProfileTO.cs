@@ -16,5 +16,9 @@ namespace com.torvinex.wolf.model {
 		public string allianceName;
 		public AllianceMembershipRequestTO membershipRequest;
 		public BattleResultTO[] defences = new BattleResultTO[0];
+		public FlagTO flag;
+		public int nameChangesAvailable;
+		public int castleLevel;
+		public Dictionary<string, long> stats = new Dictionary<string, long>();
 	}
 }

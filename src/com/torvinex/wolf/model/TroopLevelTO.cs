@@ -7,5 +7,7 @@ namespace com.torvinex.wolf.model {
 		public string troopId;
 		public int xp;
 		public long upgradeStageStartTime;
+		// Sparks collected towards unlocking the troop's upgrade path.
+		public int sparks;
 	}
 }

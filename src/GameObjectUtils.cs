@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public static class GameObjectUtils {
+	public static void SetActiveIfExists(Component component, bool active) {
+		if (component) {
+			component.gameObject.SetActive(active);
+		}
+	}
+
+	public static void DestroyChildren(Component parent, bool immediate) {
+		for (int i = parent.transform.childCount - 1; i >= 0; i--) {
+			GameObject child = parent.transform.GetChild(i).gameObject;
+			if (immediate) {
+				Object.DestroyImmediate(child);
+			} else {
+				Object.Destroy(child);
+			}
+		}
+	}
+}

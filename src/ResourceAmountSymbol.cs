@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// A resource's amount on the HUD.
+/// </summary>
+public class ResourceAmountSymbol : MonoBehaviour {}

@@ -1,0 +1,4 @@
+namespace com.torvinex.rpc.userservice {
+	// How the player last logged in.
+	public enum LoginBy { UNKNOWN }
+}
