@@ -3,6 +3,6 @@
 /// </summary>
 public static class AllianceUtils {
 	public static bool AreAlliancesUnlocked() {
-		return Session.Instance.Profile.Level >= Config.Globals.allianceUnlockLevel;
+		return Session.Instance.Profile.Info.GetLevel() >= Config.Globals.allianceUnlockLevel;
 	}
 }

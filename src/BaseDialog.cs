@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Logger = com.torvinex.logging.Logger;
 
 /// <summary>
 /// A dialog on the UI root. Closing removes it from the root and destroys it.
@@ -24,6 +25,14 @@ public class BaseDialog : MonoBehaviour {
 		if (TrackEventsAutomatically) {
 			Track("app.view");
 		}
+	}
+
+	// A hook for dialogs with work to do each frame.
+	protected virtual void Update() {}
+
+	// A tap beside the dialog closes it, unless the dialog overrides this.
+	public virtual void CloseFromBackground() {
+		Close();
 	}
 
 	public virtual void Close() {

@@ -2,12 +2,20 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A button with a text; OnClick fires when it is pressed.
+/// A button with a text; a tap (Press) runs its OnClick handlers while it is enabled.
 /// </summary>
 public class ButtonSymbol : MonoBehaviour {
 	public UILabel label;
+	public UISprite sprite;
 
 	public event Action<ButtonSymbol> OnClick;
+
+	public bool Enabled { get; set; } = true;
+
+	// The sprite shown while the button is not pressed.
+	public string InternalNormalSprite {
+		set { sprite.spriteName = value; }
+	}
 
 	public void SetText(string text) {
 		label.text = text;
@@ -20,7 +28,7 @@ public class ButtonSymbol : MonoBehaviour {
 
 	// A tap on the button, as the UI's input sends it.
 	public void Press() {
-		if (OnClick != null) {
+		if (Enabled && OnClick != null) {
 			OnClick(this);
 		}
 	}

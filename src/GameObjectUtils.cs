@@ -15,4 +15,15 @@ public static class GameObjectUtils {
 			component.gameObject.SetActive(active);
 		}
 	}
+
+	public static void DestroyChildren(Component parent, bool immediate) {
+		for (int i = parent.transform.childCount - 1; i >= 0; i--) {
+			GameObject child = parent.transform.GetChild(i).gameObject;
+			if (immediate) {
+				Object.DestroyImmediate(child);
+			} else {
+				Object.Destroy(child);
+			}
+		}
+	}
 }

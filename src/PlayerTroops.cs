@@ -46,4 +46,9 @@ public class PlayerTroops {
 		troop.upgradeStageStartTime = 0;
 		UpgradeFinished?.Invoke(Troops.IndexOf(troop), troop);
 	}
+
+	// The templates of the troops that are not locked.
+	public List<TroopTemplate> GetTroopsAvailable() {
+		return Troops.FindAll(t => !TroopUtils.IsLocked(t)).ConvertAll(TroopUtils.GetTemplate);
+	}
 }

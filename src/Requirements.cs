@@ -28,7 +28,7 @@ public static class Requirements {
 		if (set == null) {
 			return result;
 		}
-		result.otherFailed = profile.Level < set.minLevel || set.maxLevel > 0 && profile.Level > set.maxLevel;
+		result.otherFailed = profile.Info.GetLevel() < set.minLevel || set.maxLevel > 0 && profile.Info.GetLevel() > set.maxLevel;
 		bool costFailed = false;
 		foreach (Resource cost in set.cost) {
 			int have;

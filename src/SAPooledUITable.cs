@@ -37,6 +37,15 @@ public class SAPooledUITable : MonoBehaviour {
 		Generate(GenerateAllCellsFromStart ? count : PageSize);
 	}
 
+	// A row for each item from a pooled instance of the prefab, set up with its item.
+	public void Populate<TComp, TItem>(TComp prefab, IList<TItem> items, Action<TComp, TItem> setup) where TComp : Component {
+		Populate<TItem>((table, item, i) => {
+			TComp cell = GetPooledInstance(prefab);
+			setup(cell, item);
+			return cell.gameObject;
+		}, items);
+	}
+
 	void Update() {
 		if (cells.Count < count) {
 			Generate(PageSize);

@@ -28,4 +28,10 @@ public static class TroopUtils {
 	public static List<TroopTemplate> SortByPower(List<TroopTemplate> troops) {
 		return troops.OrderByDescending(GetTroopPower).ThenBy(t => t.id, StringComparer.Ordinal).ToList();
 	}
+
+	// A troop is locked until it has the sparks its upgrade path needs.
+	public static bool IsLocked(TroopLevelTO troop) {
+		TroopUpgradePath path = Config.Shared.GetTroopUpgradePathById(GetTemplate(troop).troopUpgradePath_id);
+		return path != null && troop.sparks < path.troopUnlockSparkRequired;
+	}
 }

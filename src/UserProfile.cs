@@ -1,5 +1,7 @@
+using System;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using com.torvinex.wolf.config;
 using com.torvinex.wolf.model;
 
 /// <summary>
@@ -24,13 +26,21 @@ public class UserProfile {
 	public UserTimelines Timelines { get; private set; }
 	public PlayerScheduledItems ScheduledItems { get; private set; }
 	public RoosterData RoosterData { get; } = new RoosterData();
+	public PlayerResources Resources { get; private set; }
+	public ProfileInfo Info { get; private set; }
+	public PlayerStats Stats { get; private set; }
+	public PlayerContests Contests { get; } = new PlayerContests();
+	public SnsPreferenceTO snsPreferenceTO = new SnsPreferenceTO();
+
+	public event Action NameChanged;
+	public event Action AllianceMembershipChanged;
 
 	public string Name {
 		get { return Data.name; }
 	}
 
-	public int Level {
-		get { return Data.level; }
+	public int CastleLevel {
+		get { return Data.castleLevel; }
 	}
 
 	public bool InAlliance {
@@ -54,9 +64,25 @@ public class UserProfile {
 		profile.Timelines = new UserTimelines(profile.Data.timelines);
 		profile.ScheduledItems = new PlayerScheduledItems(profile.Data.scheduledItems);
 		ServerTime.Instance.Sync(profile.Data.serverTime);
+		profile.Resources = new PlayerResources(profile.Data.resources);
+		profile.Info = new ProfileInfo(profile.Data, profile.Resources);
+		profile.Stats = new PlayerStats(profile.Data.stats);
 		if (!string.IsNullOrEmpty(profile.Data.allianceId)) {
 			profile.Alliance = new Alliance(profile.Data.allianceId, profile.Data.allianceName);
 		}
 		return profile;
+	}
+
+	public FactionConfig GetFactionConfig() {
+		return Array.Find(Config.Shared.factions, f => f.id == Data.faction);
+	}
+
+	// Uses up one of the renames left.
+	public void Rename(string name) {
+		Data.name = name;
+		Data.nameChangesAvailable--;
+		if (NameChanged != null) {
+			NameChanged();
+		}
 	}
 }

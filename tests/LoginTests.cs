@@ -102,7 +102,7 @@ namespace Tests {
 				Config.Shared.clientFeatureFlags = new[] { "DisableAlliances" };
 				Assert.IsType<BasicDialog>(OpenAllianceMenu());
 				Config.Shared.clientFeatureFlags = new string[0];
-				Config.Globals.allianceUnlockLevel = 8;
+				Config.Globals.allianceUnlockLevel = 11;
 				Assert.IsType<WaitingJoinAllianceDialog>(OpenAllianceMenu());
 				Config.Globals.allianceUnlockLevel = 5;
 				Assert.IsType<AllianceHubDialog>(OpenAllianceMenu());

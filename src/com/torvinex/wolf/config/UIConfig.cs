@@ -6,5 +6,10 @@ namespace com.torvinex.wolf.config {
 		public UnityAsset spaceBridgeDialog;
 		public UnityAsset timeLimitedBundleShopItem;
 		public UnityAsset bundleDialog;
+		public CanvasHudConfig canvasHudConfig;
+		public UnityAsset playerProfileDialog;
+		public UnityAsset recoveryCodeDialog;
+		public UnityAsset settingsDialog;
+		public UnityAsset customJapanFont;
 	}
 }

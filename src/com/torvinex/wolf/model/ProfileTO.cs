@@ -8,7 +8,6 @@ namespace com.torvinex.wolf.model {
 	public class ProfileTO {
 		public string name;
 		public string faction;
-		public int level;
 		public TroopLevelTO[] troops = new TroopLevelTO[0];
 		public Dictionary<ResourceType, int> resources = new Dictionary<ResourceType, int>();
 		// Empty when the player is in no alliance.
@@ -23,5 +22,9 @@ namespace com.torvinex.wolf.model {
 		public Dictionary<string, long> scheduledItems = new Dictionary<string, long>();
 		// The server's time as it sent the profile (unix seconds).
 		public long serverTime;
+		public FlagTO flag;
+		public int nameChangesAvailable;
+		public int castleLevel;
+		public Dictionary<string, long> stats = new Dictionary<string, long>();
 	}
 }
