@@ -60,7 +60,8 @@ public class Host {
 		int quiet = 0;
 		for (int frame = 0; frame < MaxFrames && quiet < 30 && !Application.HasQuit; frame++) {
 			Engine.Frame();
-			bool travelling = Session.Exists && Session.Instance.Scenes.Travelling;
+			// The XP sequence after a battle plays while it is the top dialog.
+			bool travelling = Session.Exists && Session.Instance.Scenes.Travelling || RootUI.Exists && RootUI.Instance.Dialogs.LastOrDefault() is PostBattleXPDialog;
 			quiet = travelling || Transition.Transitioning ? 0 : quiet + 1;
 			string transition = Transition.Transitioning ? "loading " + Transition.Type + " " + Transition.State + " '" + Transition.Text + "' " + StringUtils.Percent(Transition.Progress) : "";
 			if (transition != lastTransition && transition != "") {
@@ -115,6 +116,7 @@ public class Host {
 	}
 
 	static string Labels(GameObject go) {
-		return string.Concat(go.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).Select(l => " [" + l.name + ": " + l.text + "]"));
+		return string.Concat(go.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).Select(l => " [" + l.name + ": " + l.text + "]"))
+			+ string.Concat(go.GetComponentsInChildren<ButtonSymbol>(true).Select(b => " [" + b.name + (!b.gameObject.activeSelf ? " hidden" : !b.enabled ? " disabled" : "") + "]"));
 	}
 }

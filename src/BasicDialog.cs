@@ -7,6 +7,23 @@ using UnityEngine;
 /// </summary>
 public class BasicDialog : BaseDialog {
 	public UILabel message;
+	public UILabel title;
+	public UILabel headline;
+
+	/// <summary>
+	/// A dialog's texts and buttons; the layout names the parts it shows (title, headline).
+	/// </summary>
+	public class DialogData {
+		public readonly string Layout;
+		public string Title;
+		public string Headline;
+		public string Body;
+		public Dictionary<string, Action> Buttons;
+
+		public DialogData(string layout) {
+			Layout = layout;
+		}
+	}
 
 	public Dictionary<string, Action> Buttons { get; private set; }
 
@@ -18,6 +35,15 @@ public class BasicDialog : BaseDialog {
 		BasicDialog dialog = Open<BasicDialog>();
 		dialog.message.text = message;
 		dialog.Buttons = buttons;
+		return dialog;
+	}
+
+	public static BasicDialog Show(DialogData data) {
+		BasicDialog dialog = Show(data.Body, data.Buttons);
+		dialog.title.text = data.Title;
+		dialog.headline.text = data.Headline;
+		GameObjectUtils.SetActiveIfExists(dialog.title, data.Layout.Contains("title"));
+		GameObjectUtils.SetActiveIfExists(dialog.headline, data.Layout.Contains("headline"));
 		return dialog;
 	}
 

@@ -14,6 +14,15 @@ public static class Lang {
 		strings = JsonSerializer.Deserialize<Dictionary<string, string>>(asset.text);
 	}
 
+	// The key itself when it has no text.
+	public static string Tran(string key) {
+		return Tran(key, key);
+	}
+
+	public static bool HasTran(string key) {
+		return strings.ContainsKey(key);
+	}
+
 	public static string Tran(string key, string defaultText) {
 		string text;
 		return strings.TryGetValue(key, out text) ? text : defaultText;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using com.torvinex.wolf.model;
 
 /// <summary>
@@ -5,6 +6,10 @@ using com.torvinex.wolf.model;
 /// </summary>
 public class PlayerRecords {
 	readonly BattleResultTO[] defences;
+
+	// The player's attacks, oldest first.
+	public List<BattleResultTO> Attacks { get; } = new List<BattleResultTO>();
+	public bool LastBattleWonInCurrentSession { get; set; }
 
 	public PlayerRecords(BattleResultTO[] defences) {
 		this.defences = defences;
@@ -19,5 +24,10 @@ public class PlayerRecords {
 			}
 		}
 		return latest;
+	}
+
+	// Attacks made at or after the time (unix seconds).
+	public int GetAttackCountSinceTime(long time) {
+		return Attacks.FindAll(a => a.time >= time).Count;
 	}
 }

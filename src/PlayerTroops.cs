@@ -16,6 +16,11 @@ public class PlayerTroops {
 		return Troops.Find(t => t.troopId == troopId);
 	}
 
+	// A copy of the troops' levels as they are now.
+	public TroopLevelsTO PopulateToTroopTO() {
+		return new TroopLevelsTO { troops = Troops.ConvertAll(t => new TroopLevelTO { troopId = t.troopId, xp = t.xp, upgradeStageStartTime = t.upgradeStageStartTime }).ToArray() };
+	}
+
 	public TroopLevelTO GetTroopLevelByUpgradePathId(string upgradePathId) {
 		return Troops.Find(t => TroopUtils.GetTemplate(t).troopUpgradePath_id == upgradePathId);
 	}

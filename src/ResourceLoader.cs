@@ -23,6 +23,22 @@ public class ResourceLoader {
 		return (GameObject) (Load(asset) ?? Resources.Load(Path.GetFileName(asset.path)));
 	}
 
+	public static Object Instantiate(Object original) {
+		return Object.Instantiate(original);
+	}
+
+	// Loads the asset behind the loading screen and hands it on.
+	public void LoadAsyncWithTransition(Func<GameConfig, UnityAsset> selector, Action<Object> onLoaded) {
+		Session.Instance.StartCoroutine(LoadWithTransition(selector, onLoaded));
+	}
+
+	IEnumerator LoadWithTransition(Func<GameConfig, UnityAsset> selector, Action<Object> onLoaded) {
+		Transition.Lock transition = Transition.Show(TransitionType.UiScene);
+		yield return null;
+		onLoaded(LoadWithFallback(selector));
+		transition.Release();
+	}
+
 	public Coroutine LoadSceneAsync(string scene) {
 		return Session.Instance.StartCoroutine(LoadScene(scene));
 	}

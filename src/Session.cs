@@ -13,6 +13,7 @@ public class Session : MonoBehaviour {
 	public ContextManager Context { get; } = new ContextManager();
 	public ContestManager Contests { get; } = new ContestManager();
 	public NetworkManager Network { get; } = new NetworkManager();
+	public SessionQueues Queues { get; } = new SessionQueues();
 
 	public static bool Exists {
 		get { return instance; }

@@ -1,3 +1,4 @@
+using System;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using com.torvinex.wolf.model;
@@ -30,6 +31,18 @@ public class UserProfile {
 		get { return Data.level; }
 	}
 
+	public string Clide {
+		get { return Data.clide; }
+	}
+
+	public int CastleLevel {
+		get { return Data.castleLevel; }
+	}
+
+	public ProfileExtraTO profileExtraTo {
+		get { return Data.profileExtra; }
+	}
+
 	public bool InAlliance {
 		get { return Alliance != null; }
 	}
@@ -51,6 +64,20 @@ public class UserProfile {
 		if (!string.IsNullOrEmpty(profile.Data.allianceId)) {
 			profile.Alliance = new Alliance(profile.Data.allianceId, profile.Data.allianceName);
 		}
+		profile.Records.Attacks.AddRange(profile.Data.attacks);
 		return profile;
+	}
+
+	public bool HasAlreadyRatedGame() {
+		return profileExtraTo.rateGameConfirmed;
+	}
+
+	// The prompt comes back only after enough attacks from now on.
+	public void DismissRateGame() {
+		profileExtraTo.rateGameDismissedTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	public void ConfirmRateGame() {
+		profileExtraTo.rateGameConfirmed = true;
 	}
 }

@@ -1,9 +1,24 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// The alliance war contest.
 /// </summary>
 public class WarContest {
+	// The war as the contest last told it: each alliance's progress and each player's strikes left.
+	public List<AllianceWarProgress> Alliances { get; } = new List<AllianceWarProgress>();
+	public Dictionary<string, int> StrikesRemaining { get; } = new Dictionary<string, int>();
+
+	public AllianceWarProgress GetProgressOfAlliance(string allianceId) {
+		return Alliances.Find(p => p.allianceId == allianceId);
+	}
+
+	public int GetNumberOfStrikesRemainingForPlayer(string clide) {
+		int strikes;
+		StrikesRemaining.TryGetValue(clide, out strikes);
+		return strikes;
+	}
+
 	/// <summary>
 	/// Opens the raid map; none for a player outside an alliance.
 	/// </summary>

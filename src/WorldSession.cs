@@ -20,7 +20,16 @@ public class WorldSession {
 	// The view built for this world is shown.
 	public IEnumerator OnAfterWorldViewLoaded(WorldView view) {
 		view.Visible = true;
+		if (world.Setup is HomeWorldSetup) {
+			view.gameObject.AddComponent<CanvasHud>();
+		}
 		Logger.InfoCh("world", "Entered", world.Setup);
 		yield break;
+	}
+
+	// The battle or visit is over: back home.
+	public void OnEndOfSession() {
+		Logger.InfoCh("world", "Ended", world.Setup);
+		Session.Instance.Scenes.GoToHomeWorld();
 	}
 }

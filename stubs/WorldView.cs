@@ -18,6 +18,12 @@ public class WorldView : MonoBehaviour {
 	public TileWorld World { get; private set; }
 	public bool Visible { get; set; }
 	public bool ShuttleShouldDepart { get; set; }
+	// How fast the battle runs; a sped-up battle goes back to 1.
+	public float TickRate { get; private set; } = 1f;
+
+	public void RevertTickRate() {
+		TickRate = 1f;
+	}
 
 	public static void ClearCurrent() {
 		Current = null;

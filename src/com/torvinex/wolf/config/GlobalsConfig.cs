@@ -4,5 +4,8 @@ namespace com.torvinex.wolf.config {
 	/// </summary>
 	public class GlobalsConfig {
 		public int allianceUnlockLevel;
+		// The rate-game prompt needs this castle level and this many attacks since its last dismissal.
+		public int rateGameCastleLevel;
+		public int rateGameBattleCount;
 	}
 }

@@ -4,5 +4,8 @@ namespace com.torvinex.wolf.config {
 	/// </summary>
 	public class UIConfig {
 		public UnityAsset spaceBridgeDialog;
+		public UnityAsset postBattle;
+		public UnityAsset postBattleTroopView;
+		public UnityAsset postBattleXPDialog;
 	}
 }

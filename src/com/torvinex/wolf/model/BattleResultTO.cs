@@ -9,5 +9,9 @@ namespace com.torvinex.wolf.model {
 		// A defence marked to play back to the player when they next come home.
 		public bool autoReplay;
 		public bool replayed;
+		public string defenderName;
+		// The attacker's troop levels as the battle started, and the XP each troop earned.
+		public TroopLevelTO[] attackerTroopLevels = new TroopLevelTO[0];
+		public TroopExperienceEarnedTO[] troopsExperienceEarned = new TroopExperienceEarnedTO[0];
 	}
 }

@@ -16,5 +16,10 @@ namespace com.torvinex.wolf.model {
 		public string allianceName;
 		public AllianceMembershipRequestTO membershipRequest;
 		public BattleResultTO[] defences = new BattleResultTO[0];
+		public string clide;
+		public int castleLevel;
+		public BattleResultTO[] attacks = new BattleResultTO[0];
+		public ProfileExtraTO profileExtra = new ProfileExtraTO();
+		public LayoutTO layout = new LayoutTO();
 	}
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class GameObjectUtils {
+	public static void SetActiveIfExists(Component component, bool active) {
+		if (component) {
+			component.gameObject.SetActive(active);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A table of UI rows made from pooled prefab instances.
+/// </summary>
+public class SAPooledUITable : MonoBehaviour {
+}

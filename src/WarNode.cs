@@ -1,0 +1,6 @@
+/// <summary>
+/// A node of the war map, held by a player.
+/// </summary>
+public class WarNode {
+	public string clide;
+}

@@ -1,0 +1,129 @@
+using System.Collections.Generic;
+using System.Linq;
+using com.torvinex.wolf.config;
+using com.torvinex.wolf.model;
+using UnityEngine;
+using Xunit;
+
+namespace Tests {
+	public class PostBattleTests {
+		Host host;
+
+		// The offline battle against the player's own base, with the shipped config.
+		void Battle(string setting = "RateGameURL=") {
+			host = new Host(s => { });
+			host.Set(setting);
+			host.Start("OfflineLogin", true);
+			Config.Load(((TextAsset) Resources.Load("GameConfig")).text);
+		}
+
+		static string[] Troops() {
+			return Session.Instance.Profile.Troops.Troops.Select(t => t.troopId).ToArray();
+		}
+
+		[Fact]
+		public void WonBattleShowsResultsAndReplays() {
+			Battle();
+			host.Tap("BattleDirector.EndBattle:won,100");
+			Assert.Contains("dialog PostBattleScreen [outcome: Victory!] [rewards: 100 Stones]", host.Screen());
+			host.Tap("PostBattleScreen.ReplayClicked");
+			Assert.True(Assert.IsType<ReplayWorldSetup>(WorldView.Current.World.Setup).ImmediateReplay);
+		}
+
+		[Fact]
+		public void HomePlaysTheXPAndUpgradesTroopsWithoutStage() {
+			Battle();
+			host.Tap("BattleDirector.EndBattle:won,100");
+			host.Tap("PostBattleScreen.HomeClicked");
+			Assert.Equal(Session.Instance.Profile.World, WorldView.Current.World);
+			Assert.Equal(new[] { "prime_2", "bumblebee_3" }, Troops());
+		}
+
+		[Fact]
+		public void ReplayHiddenForCampaignAndDisabledBeforeTutorial() {
+			Battle();
+			UserProfile p = Session.Instance.Profile;
+			new TileWorld(new CampaignWorldSetup(null, new WorldPlayerInfo(p), new WorldPlayerInfo(p))).BattleDirector.End(true, false, true, new TroopExperienceEarnedTO[0]);
+			host.RunUntilSettled();
+			Assert.Contains("[replayButton hidden]", host.Screen());
+			RootUI.Instance.CloseAllDialogs();
+			Config.Shared.playerSwitches = new PlayerSwitch[0];
+			host.Tap("BattleDirector.EndBattle:won");
+			Assert.Contains("[replayButton disabled]", host.Screen());
+		}
+
+		[Theory]
+		[InlineData("", true)]
+		[InlineData("lost", false)]
+		[InlineData("no-url", false)]
+		[InlineData("castle", false)]
+		[InlineData("rated", false)]
+		[InlineData("few-attacks", false)]
+		public void RateGamePromptOnlyWhenEveryConditionHoldsAndOnce(string broken, bool prompted) {
+			Battle(broken == "no-url" ? "RateGameURL=" : "RateGameURL=https://rate.example");
+			Config.Globals.rateGameCastleLevel = broken == "castle" ? 7 : 6;
+			Config.Globals.rateGameBattleCount = broken == "few-attacks" ? 5 : 3;
+			if (broken == "rated") {
+				Session.Instance.Profile.ConfirmRateGame();
+			}
+			host.Tap("BattleDirector.EndBattle:" + (broken == "lost" ? "lost" : "won"));
+			host.Tap("PostBattleScreen.RepeatClicked");
+			host.Tap("BattleDirector.EndBattle:" + (broken == "lost" ? "lost" : "won"));
+			host.Tap("PostBattleScreen.HomeClicked");
+			Assert.Equal(prompted, host.Screen().Contains("Rate Us!"));
+			if (prompted) {
+				host.Tap("BasicDialog.Press:No, thanks!");
+				Assert.Empty(RootUI.Instance.Dialogs);
+			}
+		}
+
+		[Fact]
+		public void UpgradesStopAtStagedLevelsWithOneWorkshopPrompt() {
+			Battle();
+			Config.Shared.GetTroopById("bumblebee_3").troopStage = new TroopStage();
+			host.Tap("BattleDirector.EndBattle:won,400");
+			host.Tap("PostBattleScreen.HomeClicked");
+			Assert.Equal(new[] { "prime_2", "bumblebee_2" }, Troops());
+			Assert.Contains("ready for the workshop", host.Screen());
+			host.Tap("BasicDialog.Press:OK");
+			Assert.Empty(RootUI.Instance.Dialogs);
+		}
+
+		[Fact]
+		public void TapSkipsTheCurrentTroop() {
+			Battle();
+			TileWorld.Primary.BattleDirector.End(true, false, true, new[] {
+				new TroopExperienceEarnedTO { troopId = "prime_1", xpEarned = 10 },
+				new TroopExperienceEarnedTO { troopId = "bumblebee_2", xpEarned = 50 } });
+			host.RunUntilSettled();
+			Object.FindObjectOfType<PostBattleScreen>().HomeClicked();
+			UISlider bar = null;
+			// The first troop's bar counting from 120/200 XP.
+			for (int i = 0; i < 600 && !(bar && bar.value > 0.6f && bar.value < 0.65f); i++) {
+				Engine.Frame();
+				PostBattleXPDialog xp = Object.FindObjectOfType<PostBattleXPDialog>();
+				bar = xp ? xp.GetComponentInChildren<UISlider>() : null;
+			}
+			Input.SetMouseButton(0, true);
+			Engine.Frame();
+			Input.SetMouseButton(0, false);
+			Engine.Frame();
+			Engine.Frame();
+			// The second troop's bar, from 300/400 XP, without the wait.
+			Assert.InRange(bar.value, 0.75f, 0.8f);
+		}
+
+		[Fact]
+		public void LostWarRaidWithoutStrikesShowsRaidFailedThenGoesHome() {
+			Battle();
+			UserProfile p = Session.Instance.Profile;
+			Session.Instance.Scenes.GoToWorldSetup(new PVPWorldSetup(new WorldPlayerInfo(p), new WorldPlayerInfo(p), "node-1"));
+			host.RunUntilSettled();
+			host.Tap("BattleDirector.EndBattle:lost,100");
+			host.Tap("PostBattleScreen.HomeClicked");
+			Assert.Contains("dialog PostWarBattleScreen [message: Your raid on Commander failed.]", host.Screen());
+			host.Tap("PostWarBattleScreen.Close");
+			Assert.Equal(p.World, WorldView.Current.World);
+		}
+	}
+}
