@@ -21,7 +21,9 @@ public class BaseDialog : MonoBehaviour {
 		get { return true; }
 	}
 
+	// The open dialog is the app's screen for crash reports.
 	protected virtual void Start() {
+		AppCrashDetection.MarkAppScreen(GetType().Name);
 		if (TrackEventsAutomatically) {
 			Track("app.view");
 		}

@@ -26,6 +26,11 @@ public class ButtonSymbol : MonoBehaviour {
 		OnClick = onClick;
 	}
 
+	// A disabled button stays shown but takes no taps.
+	public void Disable() {
+		Enabled = false;
+	}
+
 	// A tap on the button, as the UI's input sends it.
 	public void Press() {
 		if (Enabled && OnClick != null) {

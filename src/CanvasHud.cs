@@ -19,6 +19,6 @@ public class CanvasHud : MonoBehaviour {
 	}
 
 	void Update() {
-		Session.Instance.Queues.RunNext(this);
+		Session.Instance.Queues.Run(this);
 	}
 }

@@ -23,6 +23,10 @@ public static class Lang {
 		return Tran(key, new Dictionary<string, string> { { paramName, paramValue } }, defaultText);
 	}
 
+	public static bool HasTran(string key) {
+		return strings.ContainsKey(key);
+	}
+
 	public static string Tran(string key, string defaultText) {
 		string text;
 		return strings.TryGetValue(key, out text) ? text : defaultText;

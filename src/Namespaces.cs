@@ -2,3 +2,8 @@
 namespace com.torvinex.wolf.json_parsing {}
 namespace Wolf {}
 namespace com.torvinex.wolf.client.assets {}
+namespace com.torvinex.transition {}
+namespace com.torvinex.wolf.comms {}
+namespace com.torvinex.wolf.controller.data {}
+namespace com.torvinex.wolf.util {}
+namespace SpaceEvents {}

@@ -1,7 +1,9 @@
+using System;
 using com.torvinex.wolf.config;
+using com.torvinex.wolf.model;
 
 /// <summary>
-/// Evaluates requirement sets against a player's level and resources.
+/// Evaluates requirement sets against a player's level and resources, and what a troop level needs.
 /// </summary>
 public static class Requirements {
 	public class EvalResult {
@@ -37,5 +39,17 @@ public static class Requirements {
 		}
 		result.Passed = !result.otherFailed && !costFailed;
 		return result;
+	}
+
+	// The profile can reach the troop level: it holds the level below on that path, with the XP.
+	public static Func<bool> GetTroopPredicate(TroopTemplate template, UserProfile profile) {
+		return () => {
+			TroopLevelTO owned = profile.Troops.GetTroopLevelByUpgradePathId(template.troopUpgradePath_id);
+			return owned != null && TroopUtils.GetTemplate(owned).level == template.level - 1 && owned.xp >= template.xpRequired;
+		};
+	}
+
+	public static RequirementResult Eval(Func<bool> predicate) {
+		return new RequirementResult { Success = predicate() };
 	}
 }

@@ -43,6 +43,14 @@ public class UserProfile {
 		get { return Data.castleLevel; }
 	}
 
+	public string Clide {
+		get { return Data.clide; }
+	}
+
+	public ProfileExtraTO profileExtraTo {
+		get { return Data.profileExtra; }
+	}
+
 	public bool InAlliance {
 		get { return Alliance != null; }
 	}
@@ -70,6 +78,7 @@ public class UserProfile {
 		if (!string.IsNullOrEmpty(profile.Data.allianceId)) {
 			profile.Alliance = new Alliance(profile.Data.allianceId, profile.Data.allianceName);
 		}
+		profile.Records.Attacks.AddRange(profile.Data.attacks);
 		return profile;
 	}
 
@@ -84,5 +93,18 @@ public class UserProfile {
 		if (NameChanged != null) {
 			NameChanged();
 		}
+	}
+
+	public bool HasAlreadyRatedGame() {
+		return profileExtraTo.rateGameConfirmed;
+	}
+
+	// The prompt comes back only after enough attacks from now on.
+	public void DismissRateGame() {
+		profileExtraTo.rateGameDismissedTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	}
+
+	public void ConfirmRateGame() {
+		profileExtraTo.rateGameConfirmed = true;
 	}
 }

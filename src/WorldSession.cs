@@ -26,4 +26,10 @@ public class WorldSession {
 		Logger.InfoCh("world", "Entered", world.Setup);
 		yield break;
 	}
+
+	// The battle or visit is over: back home.
+	public void OnEndOfSession() {
+		Logger.InfoCh("world", "Ended", world.Setup);
+		Session.Instance.Scenes.GoToHomeWorld();
+	}
 }

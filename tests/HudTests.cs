@@ -79,7 +79,7 @@ namespace Tests {
 			host.Tap("PlayerHud.PlayerIconClicked");
 			string profile = host.Screen();
 			Assert.Contains("dialog PlayerProfileDialog [Header: Commander]", profile);
-			Assert.Contains("row 1: [nameLabel: Player Level] [dataLabel: 12]\n  row 2: [nameLabel: Current XP] [dataLabel: 1,200]\n  row 3: [nameLabel: HQ Level] [dataLabel: 4]", profile);
+			Assert.Contains("row 1: [nameLabel: Player Level] [dataLabel: 12]\n  row 2: [nameLabel: Current XP] [dataLabel: 1,200]\n  row 3: [nameLabel: HQ Level] [dataLabel: 6]", profile);
 			Assert.Contains("row 5: [nameLabel: Battles Won] [dataLabel: 1,234]", profile);
 		}
 

@@ -11,5 +11,8 @@ namespace com.torvinex.wolf.config {
 		public UnityAsset recoveryCodeDialog;
 		public UnityAsset settingsDialog;
 		public UnityAsset customJapanFont;
+		public UnityAsset postBattle;
+		public UnityAsset postBattleTroopView;
+		public UnityAsset postBattleXPDialog;
 	}
 }

@@ -26,5 +26,9 @@ namespace com.torvinex.wolf.model {
 		public int nameChangesAvailable;
 		public int castleLevel;
 		public Dictionary<string, long> stats = new Dictionary<string, long>();
+		public string clide;
+		public BattleResultTO[] attacks = new BattleResultTO[0];
+		public ProfileExtraTO profileExtra = new ProfileExtraTO();
+		public LayoutTO layout = new LayoutTO();
 	}
 }
