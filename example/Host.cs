@@ -61,6 +61,14 @@ public class Host {
 		return server;
 	}
 
+	/// <summary>
+	/// A chat row made from its placeholder prefab, as the chat list (not in this fragment) makes
+	/// its rows.
+	/// </summary>
+	public T AddRow<T>() where T : Component {
+		return ((GameObject) Object.Instantiate(Resources.Load(typeof(T).Name))).GetComponent<T>();
+	}
+
 	public void Start(string scene, bool battleSelf) {
 		Engine.RegisterScene("OfflineLogin", () => new GameObject("OfflineLogin").AddComponent<OfflineLogin>().BattleSelf = battleSelf);
 		Application.LoadLevel(scene);
@@ -73,7 +81,9 @@ public class Host {
 	/// </summary>
 	public void RunUntilSettled() {
 		int quiet = 0;
-		for (int frame = 0; frame < MaxFrames && quiet < 30 && !Application.HasQuit; frame++) {
+		// Frames take no real time, so a server's answer may need more than MaxFrames: up to 10 s.
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		for (int frame = 0; (frame < MaxFrames || clock.ElapsedMilliseconds < 10000) && quiet < 30 && !Application.HasQuit; frame++) {
 			Engine.Frame();
 			bool travelling = Session.Exists && Session.Instance.Scenes.Travelling;
 			quiet = travelling || Transition.Transitioning || Engine.Coroutines > 0 ? 0 : quiet + 1;
@@ -119,6 +129,12 @@ public class Host {
 				screen.AppendLine("dialog " + dialog.GetType().Name + Labels(dialog.gameObject));
 			}
 		}
+		foreach (Component row in Find(typeof(ChatMessageItem)).Concat(Find(typeof(ChatAllianceRequestItem)))) {
+			screen.AppendLine("chat row " + row.GetType().Name + Labels(row.gameObject) + string.Concat(row.GetComponentsInChildren<EmblemSymbol>().Select(e => " [emblem]")) + string.Concat(row.GetComponentsInChildren<ButtonSymbol>().Select(b => " [" + b.name + " " + b.State + "]")));
+		}
+		foreach (BaseContextMenuOverlay menu in Find(typeof(BaseContextMenuOverlay)).Where(m => m.transform.parent == RootUI.Instance.transform)) {
+			screen.AppendLine("menu " + menu.GetType().Name + " at " + menu.transform.position.x + ", " + menu.transform.position.y);
+		}
 		if (WorldView.Current) {
 			screen.AppendLine("world: " + WorldView.Current.World.Setup);
 			BattleWorldSetup battle = WorldView.Current.World.Setup as BattleWorldSetup;
@@ -130,6 +146,6 @@ public class Host {
 	}
 
 	static string Labels(GameObject go) {
-		return string.Concat(go.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).Select(l => " [" + l.name + ": " + l.text + "]"));
+		return string.Concat(go.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text)).Select(l => " [" + l.name + ": " + l.text.TrimEnd('\n') + "]"));
 	}
 }

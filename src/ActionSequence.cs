@@ -1,7 +1,5 @@
 using System.Collections;
 using com.torvinex.wolf.config;
-using UnityEngine;
-using Logger = com.torvinex.logging.Logger;
 
 /// <summary>
 /// Runs actions in order as a coroutine on the session; Ended once all have run.
@@ -14,20 +12,7 @@ public class ActionSequence {
 	}
 
 	IEnumerator Run(BaseAction[] actions) {
-		yield return Session.Instance.StartCoroutine(RunActions(actions));
+		yield return Session.Instance.Actions.Run(actions);
 		Ended = true;
-	}
-
-	static IEnumerator RunActions(BaseAction[] actions) {
-		foreach (BaseAction action in actions) {
-			WorldWaitAction wait = action as WorldWaitAction;
-			if (wait != null) {
-				yield return new WaitForSeconds(wait.seconds);
-				yield return Session.Instance.StartCoroutine(RunActions(wait.actions));
-			} else {
-				// Other kinds wait for the session's action runner.
-				Logger.InfoCh("actions", "Nothing runs", action.GetType().Name, "yet");
-			}
-		}
 	}
 }

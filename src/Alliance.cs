@@ -4,6 +4,7 @@
 public class Alliance {
 	public string Id { get; private set; }
 	public string Name { get; private set; }
+	public AllianceInfo Info { get; } = new AllianceInfo();
 
 	public Alliance(string id, string name) {
 		Id = id;

@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class BasicDialog : BaseDialog {
 	public UILabel message;
+	public UILabel title;
+	public UILabel headline;
 
 	public Dictionary<string, Action> Buttons { get; private set; }
 
@@ -21,11 +23,37 @@ public class BasicDialog : BaseDialog {
 		return dialog;
 	}
 
+	// A dialog whose layout names the labels it shows.
+	public static BasicDialog Show(DialogData data) {
+		BasicDialog dialog = Show(data.Body, data.Buttons ?? new Dictionary<string, Action>());
+		dialog.title.text = data.Title;
+		dialog.headline.text = data.Headline;
+		dialog.title.gameObject.SetActive(data.Layout.Contains("title"));
+		dialog.headline.gameObject.SetActive(data.Layout.Contains("headline"));
+		return dialog;
+	}
+
+	public void AddButton(string label, Action onClick) {
+		Buttons.Add(label, onClick);
+	}
+
 	public void Press(string label) {
 		Action onClick = Buttons[label];
 		Close();
 		if (onClick != null) {
 			onClick();
+		}
+	}
+
+	public class DialogData {
+		public readonly string Layout;
+		public string Title;
+		public string Headline;
+		public string Body;
+		public Dictionary<string, Action> Buttons;
+
+		public DialogData(string layout) {
+			Layout = layout;
 		}
 	}
 }

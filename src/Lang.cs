@@ -14,6 +14,14 @@ public static class Lang {
 		strings = JsonSerializer.Deserialize<Dictionary<string, string>>(asset.text);
 	}
 
+	public static string Tran(string key) {
+		return Tran(key, key);
+	}
+
+	public static string Tran(string key, string paramName, string paramValue, string defaultText) {
+		return Tran(key, new Dictionary<string, string> { { paramName, paramValue } }, defaultText);
+	}
+
 	public static string Tran(string key, string defaultText) {
 		string text;
 		return strings.TryGetValue(key, out text) ? text : defaultText;

@@ -23,7 +23,21 @@ public class NetworkManager {
 		using (JsonDocument answer = JsonDocument.Parse(www.text)) {
 			AuthSettings.Cinta = answer.RootElement.GetProperty("cinta").GetString();
 			AuthSettings.Save();
+			ServerTime.Instance.Sync(answer.RootElement.GetProperty("time").GetInt64());
 			onProfile(answer.RootElement.GetProperty("profile").GetRawText());
+		}
+	}
+
+	/// <summary>
+	/// Asks the server (path with its query) and hands on the answer; a failure shows its error.
+	/// </summary>
+	public IEnumerator Get(string path, Action<string> onAnswer) {
+		WWW www = new WWW(EnvironmentPrefs.ServerUrl + path);
+		yield return www;
+		if (www.error != null) {
+			BasicDialog.Show(Lang.Tran("error-comms", "The game server did not answer") + ": " + www.error);
+		} else {
+			onAnswer(www.text);
 		}
 	}
 }

@@ -20,4 +20,9 @@ public class PlayerRecords {
 		}
 		return latest;
 	}
+
+	// The defence with the id, else null.
+	public BattleResultTO GetDefence(string id) {
+		return System.Array.Find(defences, d => d.id == id);
+	}
 }

@@ -49,6 +49,13 @@ public class RootUI : MonoBehaviour {
 		return dialog;
 	}
 
+	// A copy of the prefab on the UI root, not counted as a dialog.
+	public static T AddPrefab<T>(GameObject prefab) where T : Component {
+		GameObject go = (GameObject) Instantiate(prefab);
+		go.transform.SetParent(Instance.transform);
+		return go.GetComponent<T>();
+	}
+
 	internal void Remove(BaseDialog dialog) {
 		dialogs.Remove(dialog);
 	}

@@ -13,6 +13,8 @@ public class Session : MonoBehaviour {
 	public ContextManager Context { get; } = new ContextManager();
 	public ContestManager Contests { get; } = new ContestManager();
 	public NetworkManager Network { get; } = new NetworkManager();
+	public ChatManager Chat { get; } = new ChatManager();
+	public ActionRunner Actions { get; } = new ActionRunner();
 
 	public static bool Exists {
 		get { return instance; }

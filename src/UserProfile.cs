@@ -20,10 +20,15 @@ public class UserProfile {
 	public ProfileTO Data { get; private set; }
 	public PlayerRecords Records { get; private set; }
 	public Alliance Alliance { get; private set; }
+	public AllianceMember AllianceMembership { get; private set; }
 	public PlayerTroops Troops { get; private set; }
 
 	public string Name {
 		get { return Data.name; }
+	}
+
+	public string Clide {
+		get { return Data.clide; }
 	}
 
 	public int Level {
@@ -50,6 +55,8 @@ public class UserProfile {
 		profile.Troops = new PlayerTroops(profile.Data.troops);
 		if (!string.IsNullOrEmpty(profile.Data.allianceId)) {
 			profile.Alliance = new Alliance(profile.Data.allianceId, profile.Data.allianceName);
+			profile.Alliance.Info.Flag = profile.Data.allianceFlag;
+			profile.AllianceMembership = new AllianceMember(Config.Shared.GetAllianceRoleConfigById(profile.Data.allianceRole));
 		}
 		return profile;
 	}

@@ -1,7 +1,8 @@
 // Stand-in for the game's server: a plain local HTTP server on 127.0.0.1 that keeps players by
 // their credentials (cinta) in a small JSON data file. It answers login with the player's profile,
-// making a new player from the file's "newPlayer" profile for unknown credentials, and account
-// recovery by the player's recovery code.
+// making a new player from the file's "newPlayer" profile for unknown credentials, account
+// recovery by the player's recovery code, a player's profile by their public id (clide), and the
+// answer to a player's request to join an alliance, recorded on the request.
 using System;
 using System.IO;
 using System.Net;
@@ -61,14 +62,26 @@ public class GameServer : IDisposable {
 				if (player == null) {
 					JsonNode profile = data["newPlayer"].DeepClone();
 					profile["name"] = "Player " + (players.Count + 1);
+					profile["clide"] = "p" + (players.Count + 1);
 					player = new JsonObject { ["cinta"] = Guid.NewGuid().ToString("N"), ["recoveryCode"] = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), ["profile"] = profile };
 					players.Add(player);
 					File.WriteAllText(dataFile, data.ToJsonString());
 				}
-				return new JsonObject { ["cinta"] = player["cinta"].GetValue<string>(), ["profile"] = player["profile"].DeepClone() }.ToJsonString();
+				return new JsonObject { ["cinta"] = player["cinta"].GetValue<string>(), ["profile"] = player["profile"].DeepClone(), ["time"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }.ToJsonString();
 			case "/recover":
 				JsonNode recovered = Find(players, "recoveryCode", query["code"]);
 				return recovered == null ? "{}" : new JsonObject { ["cinta"] = recovered["cinta"].GetValue<string>() }.ToJsonString();
+			case "/player":
+				return ByClide(players, query["clide"])?["profile"].ToJsonString();
+			case "/approveMembership":
+				JsonNode request = ByClide(players, query["clide"])?["profile"]["membershipRequest"];
+				if (request == null) {
+					return null;
+				}
+				request["status"] = query["approve"] == "1" ? "Approved" : "Declined";
+				request["comment"] = query["message"];
+				File.WriteAllText(dataFile, data.ToJsonString());
+				return request.ToJsonString();
 		}
 		return null;
 	}
@@ -76,6 +89,15 @@ public class GameServer : IDisposable {
 	static JsonNode Find(JsonArray players, string key, string value) {
 		foreach (JsonNode player in players) {
 			if (!string.IsNullOrEmpty(value) && player[key].GetValue<string>() == value) {
+				return player;
+			}
+		}
+		return null;
+	}
+
+	static JsonNode ByClide(JsonArray players, string clide) {
+		foreach (JsonNode player in players) {
+			if ((string) player["profile"]["clide"] == clide) {
 				return player;
 			}
 		}

@@ -9,7 +9,8 @@ public class UILabel : UIWidget {
 
 	public string text {
 		get { return mText; }
-		set { if (mText != value) { mText = value; mChanged = true; } }
+		// Laid out at once, as NGUI does for a label with a font.
+		set { if (mText != value) { mText = value; ProcessText(); } }
 	}
 
 	public int fontSize {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): the parent/child hierarchy and local placement of a GameObject.
+// Stand-in for the Unity engine (UnityEngine): the parent/child hierarchy and placement of a GameObject.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -9,6 +9,12 @@ namespace UnityEngine {
 		public Vector3 localPosition { get; set; }
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 		public Vector3 localScale { get; set; } = Vector3.one;
+
+		// World placement: the local positions up the hierarchy added up (rotation and scale are not applied).
+		public Vector3 position {
+			get { return parentT is null ? localPosition : parentT.position + localPosition; }
+			set { localPosition = parentT is null ? value : value - parentT.position; }
+		}
 
 		public Transform parent {
 			get { return parentT; }

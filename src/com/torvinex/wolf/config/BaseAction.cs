@@ -35,6 +35,7 @@ namespace com.torvinex.wolf.config {
 				case 39: _res = new AnalyticAction(); break;
 				case 45: _res = new SetTroopSelectionAction(); break;
 				case 48: _res = new AskForPushPermissionAction(); break;
+				case 50: _res = new ShowReplayAction(); break;
 				default: _input.Skip(); break;
 				}
 			}

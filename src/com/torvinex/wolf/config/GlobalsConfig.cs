@@ -4,5 +4,7 @@ namespace com.torvinex.wolf.config {
 	/// </summary>
 	public class GlobalsConfig {
 		public int allianceUnlockLevel;
+		// The longest comment a declined join request may carry.
+		public uint maxApproveMembershipCommentLength;
 	}
 }

@@ -6,5 +6,9 @@ namespace com.torvinex.wolf.model {
 		public enum AllianceMembershipStatus { Requested, Approved, Declined }
 
 		public AllianceMembershipStatus status;
+		// The asking player.
+		public string clide;
+		public string playerName;
+		public FlagTO playerFlag;
 	}
 }

@@ -3,6 +3,7 @@ namespace com.torvinex.wolf.model {
 	/// The outcome of a battle, as kept in the player's records.
 	/// </summary>
 	public class BattleResultTO {
+		public string id;
 		public long time;
 		public string attackerName;
 		public string[] attackerTroops = new string[0];

@@ -1,0 +1,9 @@
+namespace com.torvinex.wolf.model {
+	/// <summary>
+	/// A chat as the server describes it.
+	/// </summary>
+	public class ChatTO {
+		// Who reads a chat: every player, or the player's alliance.
+		public enum Scope { Global, Alliance }
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace comms {
+	/// <summary>
+	/// Fetches other players from the server.
+	/// </summary>
+	public static class GetPlayerCommand {
+		// Fetches the player and travels to their base.
+		public static void StartVisitCoroutine(string clide) {
+			Session.Instance.StartCoroutine(Session.Instance.Network.Get("/player?clide=" + WWW.EscapeURL(clide), profile => {
+				Session.Instance.Scenes.GoToWorldSetup(new HomeWorldSetup(new WorldPlayerInfo(UserProfile.FromJson(profile))));
+			}));
+		}
+	}
+}
