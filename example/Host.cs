@@ -69,6 +69,14 @@ public class Host {
 		return server;
 	}
 
+	/// <summary>
+	/// A chat row made from its placeholder prefab, as the chat list (not in this fragment) makes
+	/// its rows.
+	/// </summary>
+	public T AddRow<T>() where T : Component {
+		return ((GameObject) Object.Instantiate(Resources.Load(typeof(T).Name))).GetComponent<T>();
+	}
+
 	public void Start(string scene, bool battleSelf) {
 		Engine.RegisterScene("OfflineLogin", () => new GameObject("OfflineLogin").AddComponent<OfflineLogin>().BattleSelf = battleSelf);
 		Application.LoadLevel(scene);
@@ -209,6 +217,12 @@ public class Host {
 			screen.AppendLine("hud" + Labels(CanvasHud.Current.gameObject) + " [tooltip: " + CanvasHud.Current.PlayerHud.InternalTooltip.Text + "]");
 			screen.AppendLine("device: language " + DeviceSettings.Language + ", music " + StringUtils.Percent(DeviceSettings.MusicVolume) + ", sfx " + StringUtils.Percent(DeviceSettings.SfxVolume));
 		}
+		foreach (Component row in Find(typeof(ChatMessageItem)).Concat(Find(typeof(ChatAllianceRequestItem)))) {
+			screen.AppendLine("chat row " + row.GetType().Name + Labels(row.gameObject) + string.Concat(row.GetComponentsInChildren<EmblemSymbol>().Select(e => " [emblem]")) + string.Concat(row.GetComponentsInChildren<ButtonSymbol>().Select(b => " [" + b.name + " " + b.State + "]")));
+		}
+		foreach (BaseContextMenuOverlay menu in Find(typeof(BaseContextMenuOverlay)).Where(m => m.transform.parent == RootUI.Instance.transform)) {
+			screen.AppendLine("menu " + menu.GetType().Name + " at " + menu.transform.position.x + ", " + menu.transform.position.y);
+		}
 		if (WorldView.Current) {
 			screen.AppendLine("world: " + WorldView.Current.World.Setup);
 			BattleWorldSetup battle = WorldView.Current.World.Setup as BattleWorldSetup;
@@ -222,7 +236,7 @@ public class Host {
 	// The labels with text, but for the rows of tables, which are listed apart.
 	static string Labels(GameObject go) {
 		IEnumerable<UILabel> rows = go.GetComponentsInChildren<SAPooledUITable>().SelectMany(t => t.GetComponentsInChildren<UILabel>());
-		return string.Concat(go.GetComponentsInChildren<UILabel>().Except(rows).Where(l => !string.IsNullOrEmpty(l.text)).Select(l => " [" + l.name + ": " + l.text + "]"))
+		return string.Concat(go.GetComponentsInChildren<UILabel>().Except(rows).Where(l => !string.IsNullOrEmpty(l.text)).Select(l => " [" + l.name + ": " + l.text.TrimEnd('\n') + "]"))
 			+ string.Concat(go.GetComponentsInChildren<ButtonSymbol>(true).Select(b => " [" + b.name + (!b.gameObject.activeSelf ? " hidden" : !b.Enabled ? " disabled" : "") + "]"));
 	}
 }

@@ -38,13 +38,18 @@ public class BasicDialog : BaseDialog {
 		return dialog;
 	}
 
+	// A dialog whose layout names the labels it shows.
 	public static BasicDialog Show(DialogData data) {
-		BasicDialog dialog = Show(data.Body, data.Buttons);
+		BasicDialog dialog = Show(data.Body, data.Buttons ?? new Dictionary<string, Action>());
 		dialog.title.text = data.Title;
 		dialog.headline.text = data.Headline;
-		GameObjectUtils.SetActiveIfExists(dialog.title, data.Layout.Contains("title"));
-		GameObjectUtils.SetActiveIfExists(dialog.headline, data.Layout.Contains("headline"));
+		dialog.title.gameObject.SetActive(data.Layout.Contains("title"));
+		dialog.headline.gameObject.SetActive(data.Layout.Contains("headline"));
 		return dialog;
+	}
+
+	public void AddButton(string label, Action onClick) {
+		Buttons.Add(label, onClick);
 	}
 
 	public void Press(string label) {

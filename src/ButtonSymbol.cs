@@ -2,38 +2,73 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A button with a text; a tap (Press) runs its OnClick handlers while it is enabled.
+/// A button with a label over a sprite. A disabled button ignores taps; its state only sets the
+/// sprite it shows.
 /// </summary>
 public class ButtonSymbol : MonoBehaviour {
-	public UILabel label;
-	public UISprite sprite;
+	public enum ButtonState { Enabled, Disabled }
+
+	[SerializeField] UILabel label;
+	[SerializeField] UISprite background;
+	[SerializeField] Collider hitCollider;
+	[SerializeField] string normalSprite = "button";
+	[SerializeField] string disabledSprite = "button-disabled";
+	bool interactive = true;
 
 	public event Action<ButtonSymbol> OnClick;
 
-	public bool Enabled { get; set; } = true;
+	public ButtonState State { get; private set; }
 
-	// The sprite shown while the button is not pressed.
+	// Whether the button takes taps.
+	public bool Enabled {
+		get { return interactive; }
+		set {
+			if (value) {
+				Enable();
+			} else {
+				Disable();
+			}
+		}
+	}
+
+	public Collider InternalCollider {
+		get { return hitCollider; }
+	}
+
 	public string InternalNormalSprite {
-		set { sprite.spriteName = value; }
+		set {
+			normalSprite = value;
+			SetState(State);
+		}
 	}
 
 	public void SetText(string text) {
 		label.text = text;
 	}
 
-	// Drops the click handlers and sets this one.
+	public void Enable() {
+		interactive = true;
+		SetState(ButtonState.Enabled);
+	}
+
+	public void Disable() {
+		interactive = false;
+		SetState(ButtonState.Disabled);
+	}
+
+	public void SetState(ButtonState state) {
+		State = state;
+		background.spriteName = state == ButtonState.Enabled ? normalSprite : disabledSprite;
+	}
+
+	// Drops every handler but this one.
 	public void ResetOnClick(Action<ButtonSymbol> onClick) {
 		OnClick = onClick;
 	}
 
-	// A disabled button stays shown but takes no taps.
-	public void Disable() {
-		Enabled = false;
-	}
-
-	// A tap on the button, as the UI's input sends it.
+	// The tap on the button's collider.
 	public void Press() {
-		if (Enabled && OnClick != null) {
+		if (interactive && OnClick != null) {
 			OnClick(this);
 		}
 	}

@@ -2,12 +2,15 @@ using com.torvinex.wolf.model;
 using UnityEngine;
 
 /// <summary>
-/// A player's flag, drawn by its emblem sprite.
+/// A flag: its symbol over its background; no flag shows neither.
 /// </summary>
 public class EmblemSymbol : MonoBehaviour {
-	public UISprite emblem;
+	[SerializeField] UISprite symbol;
+	[SerializeField] UISprite background;
 
-	public void Setup(FlagTO flag) {
-		emblem.spriteName = flag == null ? string.Empty : flag.emblem;
+	// clide names the flag's owner when the flag is a player's.
+	public void Setup(FlagTO flag, string clide = null) {
+		symbol.spriteName = flag == null ? null : flag.symbol;
+		background.spriteName = flag == null ? null : flag.background;
 	}
 }

@@ -7,3 +7,4 @@ namespace com.torvinex.wolf.comms {}
 namespace com.torvinex.wolf.controller.data {}
 namespace com.torvinex.wolf.util {}
 namespace SpaceEvents {}
+namespace com.torvinex.wolf.commands {}

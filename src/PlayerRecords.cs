@@ -30,4 +30,9 @@ public class PlayerRecords {
 	public int GetAttackCountSinceTime(long time) {
 		return Attacks.FindAll(a => a.time >= time).Count;
 	}
+
+	// The defence with the id, else null.
+	public BattleResultTO GetDefence(string id) {
+		return System.Array.Find(defences, d => d.id == id);
+	}
 }

@@ -14,6 +14,8 @@ public class Session : MonoBehaviour {
 	public ContestManager Contests { get; } = new ContestManager();
 	public NetworkManager Network { get; } = new NetworkManager();
 	public SessionQueues Queues { get; } = new SessionQueues();
+	public ChatManager Chat { get; } = new ChatManager();
+	public ActionRunner Actions { get; } = new ActionRunner();
 
 	public static bool Exists {
 		get { return instance; }

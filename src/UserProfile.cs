@@ -22,6 +22,7 @@ public class UserProfile {
 	public ProfileTO Data { get; private set; }
 	public PlayerRecords Records { get; private set; }
 	public Alliance Alliance { get; private set; }
+	public AllianceMember AllianceMembership { get; private set; }
 	public PlayerTroops Troops { get; private set; }
 	public UserTimelines Timelines { get; private set; }
 	public PlayerScheduledItems ScheduledItems { get; private set; }
@@ -77,6 +78,8 @@ public class UserProfile {
 		profile.Stats = new PlayerStats(profile.Data.stats);
 		if (!string.IsNullOrEmpty(profile.Data.allianceId)) {
 			profile.Alliance = new Alliance(profile.Data.allianceId, profile.Data.allianceName);
+			profile.Alliance.Info.Flag = profile.Data.allianceFlag;
+			profile.AllianceMembership = new AllianceMember(Config.Shared.GetAllianceRoleConfigById(profile.Data.allianceRole));
 		}
 		profile.Records.Attacks.AddRange(profile.Data.attacks);
 		return profile;

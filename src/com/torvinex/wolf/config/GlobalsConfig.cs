@@ -7,5 +7,7 @@ namespace com.torvinex.wolf.config {
 		// The rate-game prompt needs this castle level and this many attacks since its last dismissal.
 		public int rateGameCastleLevel;
 		public int rateGameBattleCount;
+		// The longest comment a declined join request may carry.
+		public uint maxApproveMembershipCommentLength;
 	}
 }

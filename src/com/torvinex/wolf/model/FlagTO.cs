@@ -1,8 +1,9 @@
 namespace com.torvinex.wolf.model {
 	/// <summary>
-	/// A player's flag: the emblem sprite on it.
+	/// A player's or an alliance's flag: the sprites of its symbol and its background.
 	/// </summary>
 	public class FlagTO {
-		public string emblem;
+		public string symbol;
+		public string background;
 	}
 }

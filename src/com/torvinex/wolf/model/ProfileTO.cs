@@ -7,12 +7,17 @@ namespace com.torvinex.wolf.model {
 	/// </summary>
 	public class ProfileTO {
 		public string name;
+		// The player's public id.
+		public string clide;
 		public string faction;
 		public TroopLevelTO[] troops = new TroopLevelTO[0];
 		public Dictionary<ResourceType, int> resources = new Dictionary<ResourceType, int>();
 		// Empty when the player is in no alliance.
 		public string allianceId;
 		public string allianceName;
+		public FlagTO allianceFlag;
+		// The id of the player's AllianceRole in the game config.
+		public string allianceRole;
 		public AllianceMembershipRequestTO membershipRequest;
 		public BattleResultTO[] defences = new BattleResultTO[0];
 		public TimelineStatusTO[] timelines = new TimelineStatusTO[0];
@@ -26,7 +31,6 @@ namespace com.torvinex.wolf.model {
 		public int nameChangesAvailable;
 		public int castleLevel;
 		public Dictionary<string, long> stats = new Dictionary<string, long>();
-		public string clide;
 		public BattleResultTO[] attacks = new BattleResultTO[0];
 		public ProfileExtraTO profileExtra = new ProfileExtraTO();
 		public LayoutTO layout = new LayoutTO();
