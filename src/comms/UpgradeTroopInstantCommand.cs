@@ -1,4 +1,3 @@
-using com.torvinex.wolf.config;
 using com.torvinex.wolf.model;
 using Logger = com.torvinex.logging.Logger;
 
@@ -8,9 +7,8 @@ namespace comms {
 	/// </summary>
 	public static class UpgradeTroopInstantCommand {
 		public static void CreateAndEnqueue(TroopLevelTO troop) {
-			TroopTemplate next = TroopUtils.GetNextLevel(TroopUtils.GetTemplate(troop));
-			Logger.InfoCh("comms", "Upgrading", troop.troopId, "to", next.id);
-			troop.troopId = next.id;
+			Logger.InfoCh("comms", "Upgrading", troop.troopId, "to", TroopUtils.GetNextLevel(TroopUtils.GetTemplate(troop)).id);
+			Session.Instance.Profile.Troops.FinishUpgrade(troop.troopId);
 		}
 	}
 }

@@ -1,20 +1,8 @@
-using raksha;
-using System.ComponentModel;
 namespace com.torvinex.wolf.config {
 	/// <summary>
 	/// GameConfig entry that records look up by id.
 	/// </summary>
-	public class PlayerSwitch : RakshaItem {
-		[DefaultValue("")]
+	public class PlayerSwitch {
 		public string id = string.Empty;
-		protected override void ReadKey(int _key, ProtoInput _input) {
-			switch (_key) {
-			case 1: id = _input.ReadString(); return;
-			}
-			_input.Skip();
-		}
-		public override void Write(ProtoOutput _output) {
-			if (id != "" && id != null) { _output.Write(1, id); }
-		}
 	}
 }
