@@ -31,13 +31,13 @@ namespace Tests {
 		[Fact]
 		public void HudFollowsNameAndXpFlyUp() {
 			Start("MockedComms=1");
-			Assert.Contains("hud [villageName: Commander] [level: 12] [label: Your daily reward is waiting] [tooltip: PLAYER XP: 1200 / 1300]", host.Screen());
+			Assert.Contains("hud [villageName: Commander] [allianceName: Iron Legion] [WarContest: Alliance War] [level: 12] [label: Your daily reward is waiting] [tooltip: PLAYER XP: 1200 / 1300]", host.Screen());
 			Session.Instance.Profile.Rename("Wolfie");
 			Resources.Add(ResourceType.PlayerXp, 150, new EntityBuilding(0, false));
 			Engine.Frame();
 			Engine.Frame();
 			Assert.Equal("+150", UnityEngine.Object.FindObjectsOfType<XpEarnedOverlay>().Last().amountLabel.text);
-			Assert.Contains("[villageName: Wolfie] [level: 12]", host.Screen());
+			Assert.Contains("[villageName: Wolfie] [allianceName: Iron Legion] [WarContest: Alliance War] [level: 12]", host.Screen());
 			host.RunUntilSettled();
 			Assert.Contains("[level: 13] [label: Your daily reward is waiting] [tooltip: PLAYER XP: 1350 / 1600]", host.Screen());
 		}

@@ -97,21 +97,21 @@ namespace Tests {
 		[Fact]
 		public void AllianceMenuBranchesInOrder() {
 			using (host.StartServer()) {
-				Start("EmailAccess=me@example.com", "AuthSettings.Cinta=c0ffee");
-				Session.Instance.Profile.Data.membershipRequest = new AllianceMembershipRequestTO { status = AllianceMembershipRequestTO.AllianceMembershipStatus.Requested };
-				Config.Shared.clientFeatureFlags = new[] { "DisableAlliances" };
-				Assert.IsType<BasicDialog>(OpenAllianceMenu());
-				Config.Shared.clientFeatureFlags = new string[0];
-				Config.Globals.allianceUnlockLevel = 11;
+				Start("EmailAccess=me@example.com", "AuthSettings.Cinta=beef01");
+				Config.Globals.allianceUnlockLevel = 1;
 				Assert.IsType<WaitingJoinAllianceDialog>(OpenAllianceMenu());
-				Config.Globals.allianceUnlockLevel = 5;
-				Assert.IsType<AllianceHubDialog>(OpenAllianceMenu());
+				Session.Instance.Profile.Data.membershipRequest = null;
+				Assert.IsType<JoinAllianceDialog>(OpenAllianceMenu());
 			}
 			Start("MockedComms=1");
 			Session.Instance.Profile.Data.membershipRequest = new AllianceMembershipRequestTO { status = AllianceMembershipRequestTO.AllianceMembershipStatus.Requested };
+			Config.Shared.clientFeatureFlags = new[] { "DisableAlliances" };
+			Assert.IsType<BasicDialog>(OpenAllianceMenu());
+			Config.Shared.clientFeatureFlags = new string[0];
+			Config.Globals.allianceUnlockLevel = 13;
 			Assert.IsType<WaitingJoinAllianceDialog>(OpenAllianceMenu());
-			Session.Instance.Profile.Data.membershipRequest = null;
-			Assert.IsType<JoinAllianceDialog>(OpenAllianceMenu());
+			Config.Globals.allianceUnlockLevel = 5;
+			Assert.IsType<AllianceHubDialog>(OpenAllianceMenu());
 		}
 
 		BaseDialog OpenAllianceMenu() {
