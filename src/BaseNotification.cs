@@ -16,7 +16,7 @@ public class BaseNotification {
 		if (!label) {
 			return;
 		}
-		TimeSpan ago = ServerTime.Instance.GetCurrentTime() - DateTimeOffset.FromUnixTimeSeconds(SrcNotificationTo.time).UtcDateTime;
+		TimeSpan ago = ServerTime.Instance.GetCurrentTime() - DateUtils.UnixTimeStampToDateTime(SrcNotificationTo.time);
 		string time = ago.TotalDays >= 1 ? (int) ago.TotalDays + "d" : ago.TotalHours >= 1 ? (int) ago.TotalHours + "h" : ago.TotalMinutes >= 1 ? (int) ago.TotalMinutes + "m" : null;
 		label.text = time == null ? Lang.Tran("time-just-now", "just now") : Lang.Tran("time-ago", "time", time, "[time] ago");
 	}

@@ -47,8 +47,7 @@ public class RootUI : MonoBehaviour {
 	}
 
 	public static GameObject AddDialogPrefab(GameObject prefab) {
-		GameObject dialog = (GameObject) Instantiate(prefab);
-		dialog.transform.SetParent(Instance.transform);
+		GameObject dialog = AddPrefab<Transform>(prefab).gameObject;
 		Instance.dialogs.Add(dialog.GetComponent<BaseDialog>());
 		return dialog;
 	}

@@ -53,9 +53,15 @@ public class Session : MonoBehaviour {
 
 	public UserProfile InitUserProfile() {
 		if (Profile == null) {
-			Profile = UserProfile.FromJson(((TextAsset) Resources.Load("MockedProfile")).text);
+			Play(((TextAsset) Resources.Load("MockedProfile")).text);
 		}
 		return Profile;
+	}
+
+	// The session's own player; the server's clock is the one that came with its profile.
+	void Play(string profile) {
+		Profile = UserProfile.FromJson(profile);
+		ServerTime.Instance.Sync(Profile.Data.serverTime);
 	}
 
 	/// <summary>
@@ -65,7 +71,7 @@ public class Session : MonoBehaviour {
 	public void StartPlayingOnline(string environment, int attempt, bool firstAttempt, Transition.Lock transitionLock) {
 		Logger.Info("Logging in at " + environment + ", attempt " + attempt);
 		StartCoroutine(Network.Login(profile => {
-			Profile = UserProfile.FromJson(profile);
+			Play(profile);
 			transitionLock.Release();
 			Scenes.GoToHomeOrLastAttack();
 		}, error => {

@@ -72,7 +72,6 @@ public class UserProfile {
 		profile.Troops = new PlayerTroops(profile.Data.troops);
 		profile.Timelines = new UserTimelines(profile.Data.timelines);
 		profile.ScheduledItems = new PlayerScheduledItems(profile.Data.scheduledItems);
-		ServerTime.Instance.Sync(profile.Data.serverTime);
 		profile.Resources = new PlayerResources(profile.Data.resources);
 		profile.Info = new ProfileInfo(profile.Data, profile.Resources);
 		profile.Stats = new PlayerStats(profile.Data.stats);
