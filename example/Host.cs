@@ -127,7 +127,7 @@ public class Host {
 		ParameterInfo[] ps = method.GetParameters();
 		object[] args = ps.Select((p, i) => Arg(ps.Length == 1 ? parts[1] : values[i], p.ParameterType)).ToArray();
 		if (!method.IsStatic && target == null) {
-			target = at.Length > 1 ? Find(type).Last(c => Labels(c.gameObject).Contains(": " + at[1] + "]")) : Target(type);
+			target = at.Length > 1 ? Find(type).Last(c => (Labels(c.gameObject) + Sprites(c.gameObject)).Contains(": " + at[1] + "]")) : Target(type);
 		}
 		output("tap " + tap);
 		method.Invoke(target, args);
@@ -215,7 +215,11 @@ public class Host {
 		}
 		if (CanvasHud.Current) {
 			screen.AppendLine("hud" + Labels(CanvasHud.Current.gameObject) + " [tooltip: " + CanvasHud.Current.PlayerHud.InternalTooltip.Text + "]");
-			screen.AppendLine("device: language " + DeviceSettings.Language + ", music " + StringUtils.Percent(DeviceSettings.MusicVolume) + ", sfx " + StringUtils.Percent(DeviceSettings.SfxVolume));
+			screen.AppendLine("device: language " + DeviceSettings.Language + ", music " + StringUtils.Percent(DeviceSettings.MusicVolume) + ", sfx " + StringUtils.Percent(DeviceSettings.SfxVolume)
+				+ (FontReplacementSet.Current ? ", fonts " + FontReplacementSet.Current.name : ""));
+		}
+		foreach (SettingsLanguageFlag flag in Find(typeof(SettingsLanguageFlag)).Where(f => f.transform.parent.GetComponent<UIGrid>())) {
+			screen.AppendLine("language flag" + Sprites(flag.gameObject) + (flag.GetComponentsInChildren<Transform>(true).First(t => t.name == "selectedIcon").gameObject.activeSelf ? " selected" : ""));
 		}
 		foreach (Component row in Find(typeof(ChatMessageItem)).Concat(Find(typeof(ChatAllianceRequestItem)))) {
 			screen.AppendLine("chat row " + row.GetType().Name + Labels(row.gameObject) + string.Concat(row.GetComponentsInChildren<EmblemSymbol>().Select(e => " [emblem]")) + string.Concat(row.GetComponentsInChildren<ButtonSymbol>().Select(b => " [" + b.name + " " + b.State + "]")));
@@ -231,6 +235,11 @@ public class Host {
 			}
 		}
 		return screen.ToString();
+	}
+
+	// The sprites that show an image, for a tap on a button that has no text.
+	static string Sprites(GameObject go) {
+		return string.Concat(go.GetComponentsInChildren<UISprite>().Where(s => !string.IsNullOrEmpty(s.spriteName)).Select(s => " [" + s.name + ": " + s.spriteName + "]"));
 	}
 
 	// The labels with text, but for the rows of tables, which are listed apart.

@@ -91,6 +91,7 @@ public class Main : MonoBehaviour
                 ErrorIncident friendlyIncident = new ErrorIncident(12, "Something went wrong...\nPlease contact support if you continue to have this issue.");
                 friendlyIncident.FriendlyButtonText = "Retry";
                 friendlyIncident.ReleatedToAppIntegrity = true;
+                errorIncident = friendlyIncident;
             }
         }
 

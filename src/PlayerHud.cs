@@ -321,11 +321,7 @@ public class PlayerHud : MonoBehaviour {
 
 	public void PlayerNameClicked() {
 		if(Session.Exists && Session.Instance.Profile != null) {
-			UserProfile userProfile = Session.Instance.Profile;
-			// Settings opens only while renames remain. With zero left, the click does nothing.
-			if(userProfile.Info.NameChangesAvailable > 0) {
-				SettingsDialog.Show();
-			}
+			SettingsDialog.Show();
 		}
 	}
 	

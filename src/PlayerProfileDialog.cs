@@ -56,8 +56,8 @@ public class PlayerProfileDialog : BaseDialog {
 		//Troops Unlocked
 		List<TroopTemplate> troops = profile.Troops.GetTroopsAvailable();
 		//Custom calculation of total troops available in colonist system
-		int totalTroops = 0;
-		// Counts the upgrade paths of the player's faction that are still locked, not hidden, and
+		int totalTroops = troops.Count;
+		// Adds the upgrade paths of the player's faction that are still locked, not hidden, and
 		// need a spark to unlock.
 		List<TroopUpgradePath> paths = new List<TroopUpgradePath>(Config.Shared.troopUpgradePaths);
 		foreach (TroopUpgradePath path in paths)
@@ -71,8 +71,8 @@ public class PlayerProfileDialog : BaseDialog {
 				}
 			}
 		}
-		// Shown as "available \ locked-and-unlockable". For example, 7 available and 3 still to
-		// unlock gives "7 \ 3".
+		// Shown as "available \ total". For example, 7 available and 3 still to unlock gives
+		// "7 \ 10".
 		items.Add(new KeyValuePair<string, string>(Lang.Tran("troops-unlocked", "Troops Unlocked"), troops.Count + " \\ " + totalTroops ));
 
 		PlayerStats playerStats = profile.Stats;

@@ -16,8 +16,7 @@ public class SettingsLanguageTab : MonoBehaviour
 
 	public void Start ()
 	{
-		// Only "en" entries get a flag. All other configured languages are ignored.
-		ItemInfo[] romanizationInfo = Array.FindAll(langButtonInfos, (x) => x.language == "en");
+		ItemInfo[] romanizationInfo = langButtonInfos;
 		foreach (ItemInfo romanizationInfoEntry in romanizationInfo)
 		{
 			GameObject newFlagItem = (GameObject) ResourceLoader.Instantiate(flagPrefab.gameObject);

@@ -89,11 +89,11 @@ namespace Tests {
 			TroopLevelTO ironhide = new TroopLevelTO { troopId = "ironhide_1", sparks = 4 };
 			Session.Instance.Profile.Troops.Troops.Add(ironhide);
 			host.Tap("PlayerHud.PlayerIconClicked");
-			Assert.Contains("[dataLabel: 2 \\ 2]", host.Screen());
+			Assert.Contains("[dataLabel: 2 \\ 4]", host.Screen());
 			ironhide.sparks = 5;
 			host.Tap("PlayerProfileDialog.Close");
 			host.Tap("PlayerHud.PlayerIconClicked");
-			Assert.Contains("[dataLabel: 3 \\ 1]", host.Screen());
+			Assert.Contains("[dataLabel: 3 \\ 4]", host.Screen());
 		}
 
 		[Fact]
@@ -108,20 +108,24 @@ namespace Tests {
 			Assert.Contains("[playerName: Wolfie] [changeNameLeft: Changes left: 0]", host.Screen());
 			host.Tap("SettingsDialog.Close");
 			host.Tap("PlayerHud.PlayerNameClicked");
-			Assert.Empty(RootUI.Instance.Dialogs);
+			Assert.Contains("[changeNameLeft: Changes left: 0] [Tabs disabled] [Tabs] [Tabs] [changeNameButton disabled]", host.Screen());
 		}
 
 		[Fact]
 		public void LanguageFlagRestartsInItsLanguage() {
-			Start("MockedComms=1", "Language=fr", "SettingsLanguageTab.langButtonInfos=[{\"language\":\"en\",\"imageName\":\"flag_en\"},{\"language\":\"jp\"}]");
+			Start("MockedComms=1", "SettingsLanguageTab.langButtonInfos=[{\"language\":\"en\",\"imageName\":\"flag_en\"},{\"language\":\"fr\",\"imageName\":\"flag_fr\"},{\"language\":\"jp\",\"imageName\":\"flag_jp\"}]");
 			Session before = Session.Instance;
 			host.Tap("SettingsDialog.ShowLanguageTab");
 			host.Tap("SettingsLanguageTab.set_enabled:true");
-			Assert.Single(UnityEngine.Object.FindObjectsOfType<SettingsLanguageFlag>(), f => f.transform.parent.GetComponent<UIGrid>());
-			host.Tap("ButtonSymbol.Press");
-			Assert.Equal("en", DeviceSettings.Language);
+			Assert.Contains("device: language en, music 100%, sfx 100%\nlanguage flag [imageSprite: flag_en] [background: flag_en] selected\nlanguage flag [imageSprite: flag_fr] [background: flag_fr]\nlanguage flag [imageSprite: flag_jp] [background: flag_jp]\n", host.Screen());
+			host.Tap("ButtonSymbol.Press@flag_fr");
+			Assert.Equal("fr", DeviceSettings.Language);
 			Assert.NotSame(before, Session.Instance);
 			Assert.True(CanvasHud.Current);
+			host.Tap("SettingsDialog.ShowLanguageTab");
+			host.Tap("SettingsLanguageTab.set_enabled:true");
+			host.Tap("ButtonSymbol.Press@flag_jp");
+			Assert.Contains("device: language jp, music 100%, sfx 100%, fonts JapaneseFontSet", host.Screen());
 		}
 
 		[Fact]

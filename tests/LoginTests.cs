@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading.Tasks;
 using com.torvinex.wolf.config;
 using com.torvinex.wolf.model;
@@ -64,6 +65,16 @@ namespace Tests {
 			Start("MockedComms=1");
 			Assert.Equal("Broken (7)", ((BasicDialog) Dialogs.Single()).message.text);
 			Assert.False(Session.HasProfile);
+			// Without a game config the friendly message is shown instead.
+			Host again = new Host(line => {});
+			App.Instance.Errors.Push(new ErrorIncident(7, "Broken"));
+			Config.Load("{}");
+			Config.Shared.globals = null;
+			typeof(App).GetField("initialised", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+			again.Start("Main", false);
+			BasicDialog friendly = (BasicDialog) Dialogs.Single();
+			Assert.Equal("Something went wrong...\nPlease contact support if you continue to have this issue. (12)", friendly.message.text);
+			Assert.Equal("Retry", friendly.Buttons.Keys.Single());
 		}
 
 		[Fact]
