@@ -47,7 +47,7 @@ public static class Program {
 				message = "[b]Raider[/b] attacked your base", actions = new BaseAction[] { new ShowReplayAction { battle_id = "d1" } } }));
 		} else {
 			AllianceMembershipRequestTO request = new AllianceMembershipRequestTO { clide = "p2", playerName = "Nova" };
-			host.AddRow<ChatAllianceRequestItem>().Set(new AllianceMembershipNotification(new NotificationTO { time = now - 7200, membership = request }));
+			host.AddRow<ChatAllianceRequestItem>().Set(new AllianceMembershipNotification(new NotificationTO { time = now - 7200, message = "Please let me join", membership = request }));
 		}
 		host.RunUntilSettled();
 	}

@@ -6,9 +6,9 @@ using UnityEngine;
 public class ContestManager {
 	public WarContest War { get; } = new WarContest();
 
-	// A display for each contest running for the player: the war while in an alliance.
+	// A display for each contest running for the player: the war while the alliance has progress in one.
 	public void PopulateCanvasDisplays(UIWidget area) {
-		if (Session.Instance.MyAlliance != null) {
+		if (Session.Instance.MyAlliance != null && War.GetProgressOfAlliance(Session.Instance.MyAlliance.Id) != null) {
 			UILabel war = new GameObject("WarContest").AddComponent<UILabel>();
 			war.transform.SetParent(area.transform);
 			war.text = Lang.Tran("contest-war", "Alliance War");

@@ -61,6 +61,7 @@ public class Session : MonoBehaviour {
 	// The session's own player; the server's clock is the one that came with its profile.
 	void Play(string profile) {
 		Profile = UserProfile.FromJson(profile);
+		Contests.War.Populate(Profile.Data);
 		ServerTime.Instance.Sync(Profile.Data.serverTime);
 	}
 

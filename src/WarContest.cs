@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using com.torvinex.wolf.model;
 using UnityEngine;
 
 /// <summary>
@@ -11,6 +12,16 @@ public class WarContest {
 
 	public AllianceWarProgress GetProgressOfAlliance(string allianceId) {
 		return Alliances.Find(p => p.allianceId == allianceId);
+	}
+
+	// The war as the player's profile brings it.
+	public void Populate(ProfileTO data) {
+		if (data.war != null) {
+			Alliances.Add(data.war);
+		}
+		foreach (KeyValuePair<string, int> strikes in data.warStrikes) {
+			StrikesRemaining[strikes.Key] = strikes.Value;
+		}
 	}
 
 	public int GetNumberOfStrikesRemainingForPlayer(string clide) {

@@ -1,8 +1,9 @@
 // Stand-in for the game's server: a plain local HTTP server on 127.0.0.1 that keeps players by
 // their credentials (cinta) in a small JSON data file. It answers login with the player's profile,
 // making a new player from the file's "newPlayer" profile for unknown credentials, account
-// recovery by the player's recovery code, a player's profile by their public id (clide), and the
-// answer to a player's request to join an alliance, recorded on the request.
+// recovery by the player's recovery code, a player's profile by their public id (clide), the
+// answer to a player's request to join an alliance, recorded on the request, and a report on a
+// player, recorded on the reported player.
 using System;
 using System.IO;
 using System.Net;
@@ -84,6 +85,21 @@ public class GameServer : IDisposable {
 				request["comment"] = query["message"];
 				File.WriteAllText(dataFile, data.ToJsonString());
 				return request.ToJsonString();
+			case "/report":
+				JsonNode reported = ByClide(players, query["clide"]);
+				if (reported == null) {
+					return null;
+				}
+				JsonObject report = new JsonObject();
+				if (!string.IsNullOrEmpty(query["message"])) {
+					report["message"] = query["message"];
+				}
+				if (reported["profile"]["reports"] == null) {
+					reported["profile"]["reports"] = new JsonArray();
+				}
+				reported["profile"]["reports"].AsArray().Add(report);
+				File.WriteAllText(dataFile, data.ToJsonString());
+				return report.ToJsonString();
 		}
 		return null;
 	}

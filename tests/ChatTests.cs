@@ -104,6 +104,10 @@ namespace Tests {
 			Menus.Single().ReportClicked();
 			Assert.Equal("Report Nova?\n\"Hi\"", Dialog<ReportDialog>().message.text);
 			Assert.Empty(Menus);
+			Dialog<ReportDialog>().ConfirmClicked();
+			host.RunUntilSettled();
+			Assert.Empty(RootUI.Instance.Dialogs);
+			Assert.Contains("\"reports\":[{\"message\":\"Hi\"}]", NovasRequest());
 			Child<ButtonSymbolMessage>(row, "hitColliderStretch").OnClick();
 			Menus.Single().VisitClicked();
 			host.RunUntilSettled();

@@ -134,7 +134,7 @@ namespace Tests {
 			using (host.StartServer()) {
 				host.Set("EmailAccess=me@example.com");
 				host.Start("Main", false);
-				Assert.Contains("[villageName: Player 4]", host.Screen());
+				Assert.Contains("[villageName: Player 6]", host.Screen());
 				RecoveryCodeDialog dialog = RecoveryCodeDialog.Show();
 				dialog.input.value = "  ";
 				dialog.ConfirmClicked();

@@ -45,7 +45,7 @@ namespace Tests {
 				Assert.IsType<EmailAccessDialog>(Dialogs.Single());
 				host.Tap("EmailAccessDialog.Submit");
 				Assert.True(EmailAccessDialog.EnteredBefore);
-				Assert.Equal("Player 4", WorldView.Current.World.Setup.Defender.Name);
+				Assert.Equal("Player 6", WorldView.Current.World.Setup.Defender.Name);
 			}
 		}
 

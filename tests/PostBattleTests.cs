@@ -114,16 +114,43 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void LostWarRaidWithoutStrikesShowsRaidFailedThenGoesHome() {
-			Battle();
-			UserProfile p = Session.Instance.Profile;
-			Session.Instance.Scenes.GoToWorldSetup(new PVPWorldSetup(new WorldPlayerInfo(p), new WorldPlayerInfo(p), "node-1"));
-			host.RunUntilSettled();
-			host.Tap("BattleDirector.EndBattle:lost,100");
-			host.Tap("PostBattleScreen.HomeClicked");
-			Assert.Contains("dialog PostWarBattleScreen [message: Your raid on Commander failed.]", host.Screen());
-			host.Tap("PostWarBattleScreen.Close");
-			Assert.Equal(p.World, WorldView.Current.World);
+		public void WarBattleFromTheRaidMap() {
+			host = new Host(s => { });
+			using (GameServer server = host.StartServer()) {
+				host.Set("EmailAccess=me@example.com");
+				host.Set("AuthSettings.Cinta=c0ffee");
+				host.Start("Main", false);
+				host.Tap("SceneTransitions.GoToRaidScreenFromBattle");
+				Assert.Contains("dialog AllianceLeagueRaidDialog [nodesLabel: node-1, node-2 (leader)]", host.Screen());
+				host.Tap("AllianceLeagueRaidDialog.Attack:node-2");
+				host.Tap("BattleDirector.EndBattle:won,100");
+				host.Tap("PostBattleScreen.HomeClicked");
+				Assert.Contains("dialog PostWarBattleScreen [message: You defeated Draco, the enemy leader!]", host.Screen());
+				host.Tap("PostWarBattleScreen.Close");
+				Assert.Equal(Session.Instance.Profile.World, WorldView.Current.World);
+				// A lost battle goes home while strikes are left, else the raid has failed.
+				foreach (int strikes in new[] { 2, 0 }) {
+					Assert.Equal(strikes, Session.Instance.Contests.War.GetNumberOfStrikesRemainingForPlayer("p1"));
+					host.Tap("SceneTransitions.GoToRaidScreenFromBattle");
+					host.Tap("AllianceLeagueRaidDialog.Attack:node-1");
+					host.Tap("BattleDirector.EndBattle:lost,100");
+					host.Tap("PostBattleScreen.HomeClicked");
+					if (strikes == 0) {
+						Assert.Contains("dialog PostWarBattleScreen [message: Your raid on Rigel failed.]", host.Screen());
+						host.Tap("PostWarBattleScreen.Close");
+					}
+					Assert.Equal(Session.Instance.Profile.World, WorldView.Current.World);
+					Session.Instance.Contests.War.StrikesRemaining["p1"] = 0;
+				}
+				// The HUD shows the war only to an alliance that has progress in one.
+				Assert.Contains("[allianceName: Wolfpack] [WarContest: Alliance War]", host.Screen());
+				host = new Host(s => { });
+				host.Set("GameServer=" + server.Url);
+				host.Set("EmailAccess=me@example.com");
+				host.Set("AuthSettings.Cinta=0a0a");
+				host.Start("Main", false);
+				Assert.Contains("[allianceName: Red Claws] [level: 4]", host.Screen());
+			}
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace comms {
@@ -7,12 +8,17 @@ namespace comms {
 	public static class GetPlayerCommand {
 		// Fetches the player and travels to their base.
 		public static void StartVisitCoroutine(string clide) {
+			Fetch(clide, player => Session.Instance.Scenes.GoToWorldSetup(new HomeWorldSetup(new WorldPlayerInfo(player))));
+		}
+
+		// Fetches the player and hands on their profile.
+		public static void Fetch(string clide, Action<UserProfile> onPlayer) {
 			Session.Instance.StartCoroutine(Session.Instance.Network.Get("/player?clide=" + WWW.EscapeURL(clide), profile => {
 				if (profile == null) {
 					BasicDialog.Show(Lang.Tran("error-comms", "The game server did not answer"));
 					return;
 				}
-				Session.Instance.Scenes.GoToWorldSetup(new HomeWorldSetup(new WorldPlayerInfo(UserProfile.FromJson(profile))));
+				onPlayer(UserProfile.FromJson(profile));
 			}));
 		}
 	}

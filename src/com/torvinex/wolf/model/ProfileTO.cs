@@ -34,5 +34,9 @@ namespace com.torvinex.wolf.model {
 		public BattleResultTO[] attacks = new BattleResultTO[0];
 		public ProfileExtraTO profileExtra = new ProfileExtraTO();
 		public LayoutTO layout = new LayoutTO();
+		// The war of the player's alliance while one runs: its nodes, and each member's strikes left
+		// by clide.
+		public AllianceWarProgress war;
+		public Dictionary<string, int> warStrikes = new Dictionary<string, int>();
 	}
 }
