@@ -31,10 +31,10 @@ public class WarContest {
 	}
 
 	/// <summary>
-	/// Opens the raid map; none for a player outside an alliance.
+	/// Opens the raid map; none for a player outside an alliance, or whose alliance is in no war.
 	/// </summary>
 	public GameObject ShowMainDialog() {
-		if (Session.Instance.MyAlliance == null) {
+		if (Session.Instance.MyAlliance == null || GetProgressOfAlliance(Session.Instance.MyAlliance.Id) == null) {
 			return null;
 		}
 		return RootUI.AddDialogPrefab((GameObject) Resources.Load("AllianceLeagueRaidDialog"));

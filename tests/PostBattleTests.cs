@@ -142,7 +142,7 @@ namespace Tests {
 					Assert.Equal(Session.Instance.Profile.World, WorldView.Current.World);
 					Session.Instance.Contests.War.StrikesRemaining["p1"] = 0;
 				}
-				// The HUD shows the war only to an alliance that has progress in one.
+				// The HUD and the raid map show the war only to an alliance that has progress in one.
 				Assert.Contains("[allianceName: Wolfpack] [WarContest: Alliance War]", host.Screen());
 				host = new Host(s => { });
 				host.Set("GameServer=" + server.Url);
@@ -150,6 +150,8 @@ namespace Tests {
 				host.Set("AuthSettings.Cinta=0a0a");
 				host.Start("Main", false);
 				Assert.Contains("[allianceName: Red Claws] [level: 4]", host.Screen());
+				host.Tap("SceneTransitions.GoToRaidScreenFromBattle");
+				Assert.Empty(RootUI.Instance.Dialogs);
 			}
 		}
 	}
