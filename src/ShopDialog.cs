@@ -4,13 +4,10 @@ using com.torvinex.wolf.config;
 /// The shop, opened on one category, whose list closes with it.
 /// </summary>
 public class ShopDialog : BaseDialog {
-	public ShopCategory Category { get; private set; }
-
 	ShopCategoryDialog categoryDialog;
 
 	public static void ShowCategory(ShopCategory category) {
 		ShopDialog shop = Open<ShopDialog>();
-		shop.Category = category;
 		shop.categoryDialog = Open<ShopCategoryDialog>();
 		shop.categoryDialog.Setup(shop, category);
 	}

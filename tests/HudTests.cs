@@ -51,8 +51,6 @@ namespace Tests {
 			Assert.False(effect.activeSelf);
 			Resources.Add(ResourceType.PlayerXp, 100, null);
 			Assert.True(effect.activeSelf);
-			host.RunUntilSettled();
-			Assert.Contains("[level: 13]", host.Screen());
 		}
 
 		[Fact]

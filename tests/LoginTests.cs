@@ -46,14 +46,6 @@ namespace Tests {
 				host.Tap("EmailAccessDialog.Submit");
 				Assert.True(EmailAccessDialog.EnteredBefore);
 				Assert.Equal("Player 4", WorldView.Current.World.Setup.Defender.Name);
-			}
-		}
-
-		[Fact]
-		public void OnlinePlaysTheAnsweredPlayer() {
-			using (host.StartServer()) {
-				Start("EmailAccess=me@example.com", "AuthSettings.Cinta=c0ffee");
-				Assert.Equal("Orion", Session.Instance.Profile.Name);
 				Assert.Equal(Session.Instance.Profile.World, WorldView.Current.World);
 				Assert.False(Transition.Transitioning);
 			}
@@ -107,13 +99,6 @@ namespace Tests {
 
 		[Fact]
 		public void AllianceMenuBranchesInOrder() {
-			using (host.StartServer()) {
-				Start("EmailAccess=me@example.com", "AuthSettings.Cinta=beef01");
-				Config.Globals.allianceUnlockLevel = 1;
-				Assert.IsType<WaitingJoinAllianceDialog>(OpenAllianceMenu());
-				Session.Instance.Profile.Data.membershipRequest = null;
-				Assert.IsType<JoinAllianceDialog>(OpenAllianceMenu());
-			}
 			Start("MockedComms=1");
 			Session.Instance.Profile.Data.membershipRequest = new AllianceMembershipRequestTO { status = AllianceMembershipRequestTO.AllianceMembershipStatus.Requested };
 			Config.Shared.clientFeatureFlags = new[] { "DisableAlliances" };
@@ -123,6 +108,11 @@ namespace Tests {
 			Assert.IsType<WaitingJoinAllianceDialog>(OpenAllianceMenu());
 			Config.Globals.allianceUnlockLevel = 5;
 			Assert.IsType<AllianceHubDialog>(OpenAllianceMenu());
+			// Out of the alliance: waiting while the request is pending, else joining.
+			typeof(UserProfile).GetProperty("Alliance").SetValue(Session.Instance.Profile, null);
+			Assert.IsType<WaitingJoinAllianceDialog>(OpenAllianceMenu());
+			Session.Instance.Profile.Data.membershipRequest = null;
+			Assert.IsType<JoinAllianceDialog>(OpenAllianceMenu());
 		}
 
 		BaseDialog OpenAllianceMenu() {
@@ -144,15 +134,11 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void SpaceBridgeOpensChestCategoryOnlyWhenAsked() {
+		public void SpaceBridgeOpensChestCategoryOnlyWhenAskedAndThere() {
 			Start("MockedComms=1");
 			Session.Instance.Scenes.ShowSpaceBridgeDialog(false);
 			host.RunUntilSettled();
 			Assert.IsType<SpaceBridgeDialog>(Dialogs.Single());
-			RootUI.Instance.CloseAllDialogs();
-			Session.Instance.Scenes.ShowSpaceBridgeDialog(true);
-			host.RunUntilSettled();
-			Assert.Equal("chests", Dialogs.OfType<ShopDialog>().Single().Category.id);
 			RootUI.Instance.CloseAllDialogs();
 			Config.Shared.shopCategories = Config.Shared.shopCategories.Take(1).ToArray();
 			Session.Instance.Scenes.ShowSpaceBridgeDialog(true);

@@ -73,6 +73,7 @@ namespace Tests {
 			Assert.Equal(prompted, host.Screen().Contains("Rate Us!"));
 			if (prompted) {
 				host.Tap("BasicDialog.Press:No, thanks!");
+				// Both wins asked for it; it shows once.
 				Assert.Empty(RootUI.Instance.Dialogs);
 			}
 		}
