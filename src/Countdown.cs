@@ -14,7 +14,7 @@ public class Countdown : MonoBehaviour {
 	bool running;
 
 	public void SetTargetTime(DateTime time) {
-		secondsLeft = (time - DateTime.UtcNow).TotalSeconds;
+		secondsLeft = (time - ServerTime.Instance.GetCurrentTime()).TotalSeconds;
 		setAt = Time.time;
 		running = true;
 		Show();

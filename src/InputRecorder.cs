@@ -7,7 +7,7 @@ using com.torvinex.wolf.model;
 /// </summary>
 public class InputRecorder {
 	readonly TileWorld world;
-	readonly long startTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	readonly long startTime = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds;
 	readonly TroopLevelTO[] startingLevels;
 
 	public InputRecorder(TileWorld world) {
