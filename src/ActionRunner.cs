@@ -23,7 +23,7 @@ public class ActionRunner {
 			} else if (replay != null) {
 				ShowReplay(replay.battle_id);
 			} else {
-				Logger.InfoCh("actions", "Nothing runs", action.GetType().Name, "yet");
+				Logger.InfoCh("actions", "Skipping", action.GetType().Name, "(no runner for it)");
 			}
 		}
 	}
