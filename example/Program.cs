@@ -9,17 +9,9 @@ using com.torvinex.wolf.model;
 /// game server stand-in started in this process, device settings as Key=Value, and taps as
 /// Type.Method or Type.Method:argument, made in order after the loading.
 /// "message" or "request" shows a chat row after the loading (see ShowChatRow).
-/// "server &lt;port&gt; &lt;data file&gt;" runs the game server stand-in alone until Enter.
 /// </summary>
 public static class Program {
 	public static void Main(string[] args) {
-		if (args.Length == 3 && args[0] == "server") {
-			using (GameServer server = new GameServer(args[2], int.Parse(args[1]))) {
-				Console.WriteLine("game server stand-in at " + server.Url);
-				Console.ReadLine();
-			}
-			return;
-		}
 		Host host = new Host(Console.WriteLine);
 		if (args.Contains("online")) {
 			host.StartServer();

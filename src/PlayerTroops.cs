@@ -37,19 +37,14 @@ public class PlayerTroops {
 		});
 	}
 
-	// Puts the troop in the workshop for its next level.
-	public void StartUpgrade(string troopId) {
-		TroopLevelTO troop = GetTroopLevelByTroopId(troopId);
-		troop.upgradeStageStartTime = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds;
-		UpgradeStarted?.Invoke(Troops.IndexOf(troop), troop);
-	}
-
 	// Raises the troop to its next level, out of the workshop.
 	public void FinishUpgrade(string troopId) {
 		TroopLevelTO troop = GetTroopLevelByTroopId(troopId);
 		troop.troopId = TroopUtils.GetNextLevel(TroopUtils.GetTemplate(troop)).id;
 		troop.upgradeStageStartTime = 0;
-		UpgradeFinished?.Invoke(Troops.IndexOf(troop), troop);
+		if (UpgradeFinished != null) {
+			UpgradeFinished(Troops.IndexOf(troop), troop);
+		}
 	}
 
 	// The templates of the troops that are not locked.

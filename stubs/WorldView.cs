@@ -18,11 +18,8 @@ public class WorldView : MonoBehaviour {
 	public TileWorld World { get; private set; }
 	public bool Visible { get; set; }
 	public bool ShuttleShouldDepart { get; set; }
-	// How fast the battle runs; a sped-up battle goes back to 1.
-	public float TickRate { get; private set; } = 1f;
-
+	// A sped-up battle goes back to its normal speed; battles here always run at it.
 	public void RevertTickRate() {
-		TickRate = 1f;
 	}
 
 	public static void ClearCurrent() {

@@ -97,13 +97,13 @@ namespace Tests {
 				new TroopExperienceEarnedTO { troopId = "prime_1", xpEarned = 10 },
 				new TroopExperienceEarnedTO { troopId = "bumblebee_2", xpEarned = 50 } });
 			host.RunUntilSettled();
-			Object.FindObjectOfType<PostBattleScreen>().HomeClicked();
+			Object.FindObjectsOfType<PostBattleScreen>().First().HomeClicked();
 			UISlider bar = null;
 			// The first troop's bar counting from 120/200 XP.
 			for (int i = 0; i < 600 && !(bar && bar.value > 0.6f && bar.value < 0.65f); i++) {
 				Engine.Frame();
-				PostBattleXPDialog xp = Object.FindObjectOfType<PostBattleXPDialog>();
-				bar = xp ? xp.GetComponentInChildren<UISlider>() : null;
+				PostBattleXPDialog xp = Object.FindObjectsOfType<PostBattleXPDialog>().FirstOrDefault();
+				bar = xp ? xp.GetComponentsInChildren<UISlider>().FirstOrDefault() : null;
 			}
 			Input.SetMouseButton(0, true);
 			Engine.Frame();

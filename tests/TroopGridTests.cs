@@ -21,7 +21,7 @@ namespace Tests {
 
 		// The troops in a row of the table, front tile as null.
 		static TroopTemplate[] Row(int index) {
-			Transform t = Object.FindObjectOfType<SAPooledUITable>().transform;
+			Transform t = Object.FindObjectsOfType<SAPooledUITable>().First().transform;
 			Transform row = Enumerable.Range(0, t.childCount).Select(t.GetChild).First(r => r.gameObject.activeSelf && r.name == index.ToString());
 			return row.GetComponentsInChildren<TroopSelectorGridItem>().Select(i => i.GetTroopTemplate()).ToArray();
 		}
@@ -34,11 +34,11 @@ namespace Tests {
 		[Fact]
 		public void TeamScreenShowsTroopsByPowerAndRebuildsOnUpgrade() {
 			host.Tap("SceneTransitions.GoToTeamScreen");
-			TroopSelectorDialog dialog = Object.FindObjectOfType<TroopSelectorDialog>();
+			TroopSelectorDialog dialog = Object.FindObjectsOfType<TroopSelectorDialog>().First();
 			Assert.Equal(new[] { null, "bumblebee_2", "prime_1" }, Row(1).Select(t => t?.id));
 			Assert.Equal("450", Label(dialog, "combinedPower"));
 			Object.FindObjectsOfType<TroopSelectorGridItem>().First(i => i.GetTroopTemplate()?.id == "prime_1").OnClick();
-			Assert.Equal(160f, Object.FindObjectOfType<SAPooledUITable>().ScrollView.transform.localPosition.y);
+			Assert.Equal(160f, Object.FindObjectsOfType<SAPooledUITable>().First().ScrollView.transform.localPosition.y);
 			Assert.Contains(dialog.GetComponentsInChildren<UILabel>(), l => l.text == "Selected");
 			host.Tap("PlayerTroops.FinishUpgrade:prime_1");
 			Assert.Equal(new[] { null, "prime_2", "bumblebee_2" }, Row(1).Select(t => t?.id));
@@ -53,7 +53,8 @@ namespace Tests {
 			Assert.Equal("Level 2", Label(panel, "ItemLevelLabel"));
 			Assert.Equal("1", Label(panel, "count"));
 			Assert.Contains(panel.GetComponentsInChildren<Transform>(), t => t.name == "accessResearchLab");
-			host.Tap("PlayerTroops.StartUpgrade:prime_2");
+			Session.Instance.Profile.Troops.Troops[0].upgradeStageStartTime = 1;
+			host.RunUntilSettled();
 			Assert.Equal("0", Label(panel, "count"));
 			Session.Instance.Profile.Data.scheduledItems.Clear();
 			panel = Panel("CanvasContextSpaceBridge.Populate:spacebridge_1");
@@ -63,7 +64,7 @@ namespace Tests {
 		[Fact]
 		public void FirstRowHoldsOneTroopFewerWithFrontTile() {
 			host.Tap("SceneTransitions.GoToTeamScreen");
-			TroopSelectorGrid grid = Object.FindObjectOfType<TroopSelectorGrid>();
+			TroopSelectorGrid grid = Object.FindObjectsOfType<TroopSelectorGrid>().First();
 			List<TroopTemplate> all = Config.Shared.troopTemplates.ToList();
 			grid.Show(all, new TroopGridParams { showMarketing = true });
 			Assert.Equal(2, Row(1).Count(t => t != null));
@@ -75,12 +76,12 @@ namespace Tests {
 		[Fact]
 		public void TwoSectionsTotalBothSectionsOnSharedLabels() {
 			host.Tap("SceneTransitions.GoToTeamScreen");
-			TroopSelectorDialog dialog = Object.FindObjectOfType<TroopSelectorDialog>();
+			TroopSelectorDialog dialog = Object.FindObjectsOfType<TroopSelectorDialog>().First();
 			UILabel count = dialog.GetComponentsInChildren<UILabel>().First(l => l.name == "botTotal");
 			UILabel power = dialog.GetComponentsInChildren<UILabel>().First(l => l.name == "combinedPower");
 			Func<string, TroopSelectorGrid.SectionDefinition> section = id => new TroopSelectorGrid.SectionDefinition {
 				Troops = new List<TroopTemplate> { Config.Shared.GetTroopById(id) }, GridParams = new TroopGridParams(), BotTotal = count, CombinedPower = power };
-			Object.FindObjectOfType<TroopSelectorGrid>().Show(new[] { section("prime_1"), section("bumblebee_2") });
+			Object.FindObjectsOfType<TroopSelectorGrid>().First().Show(new[] { section("prime_1"), section("bumblebee_2") });
 			Assert.Equal("2", count.text);
 			Assert.Equal("450", power.text);
 		}

@@ -3,28 +3,17 @@ using System;
 using System.IO;
 
 namespace UnityEngine {
-	public enum SystemLanguage {
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish,
-		French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian,
-		Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian,
-		Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
-	}
+	public enum SystemLanguage { English, French, German, Japanese }
 
-	public enum RuntimePlatform { Android, IPhonePlayer }
+	public enum RuntimePlatform { Android }
 
 	public sealed class Application {
 		// Host: the platform the game runs on; an Android device unless set.
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		// Host: set once Quit() was called.
 		public static bool HasQuit { get; internal set; }
-		// Host: the last URL handed to OpenURL.
-		public static string LastOpenedURL { get; internal set; }
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static string persistentDataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "persistent");
-
-		public static string loadedLevelName {
-			get { return Engine.Scene; }
-		}
 
 		public static void Quit() {
 			HasQuit = true;
@@ -40,7 +29,6 @@ namespace UnityEngine {
 		}
 
 		public static void OpenURL(string url) {
-			LastOpenedURL = url;
 			Debug.Log("OpenURL: " + url);
 		}
 	}

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): a part attached to a GameObject.
-using System;
 
 namespace UnityEngine {
 	public class Component : Object {
@@ -20,14 +19,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() {
 			return go.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type) {
-			return go.GetComponent(type);
-		}
-
-		public T GetComponentInChildren<T>() {
-			return go.GetComponentInChildren<T>();
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {

@@ -22,9 +22,6 @@ namespace UnityEngine {
 			get { return coroutines.FindAll(c => !c.stopped).Count; }
 		}
 
-		// The current scene's name.
-		public static string Scene { get; private set; } = "";
-
 		public static void RegisterScene(string name, Action build) {
 			scenes[name] = build;
 		}
@@ -65,13 +62,11 @@ namespace UnityEngine {
 			scenes.Clear();
 			loads.Clear();
 			frame = 0;
-			Scene = "";
 			booted = false;
 			PlayerPrefs.Reset();
 			Input.Reset();
 			Resources.Reset();
 			Application.HasQuit = false;
-			Application.LastOpenedURL = null;
 		}
 
 		internal static AsyncOperation RequestLoad(string name) {
@@ -90,7 +85,6 @@ namespace UnityEngine {
 			}
 			foreach (GameObject g in objects.ToArray())
 				if (!g.destroyed && g.transform.parentT is null && !g.keep) Object.Destroy(g);
-			Scene = name;
 			if (scenes.TryGetValue(name, out Action build)) build();
 		}
 

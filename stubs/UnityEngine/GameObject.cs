@@ -7,8 +7,6 @@ namespace UnityEngine {
 		internal readonly List<Component> components = new List<Component>();
 		internal bool active = true, live, keep;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, true) { }
 
 		// live: a scene object; otherwise an asset (a prefab) that gets no messages until instantiated.
@@ -60,11 +58,6 @@ namespace UnityEngine {
 		public Component GetComponent(Type type) {
 			foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
 			return null;
-		}
-
-		public T GetComponentInChildren<T>() {
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : default(T);
 		}
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {

@@ -55,11 +55,6 @@ namespace UnityEngine {
 			return (T)Clone(original, null);
 		}
 
-		public static T FindObjectOfType<T>() where T : Object {
-			T[] all = FindObjectsOfType<T>();
-			return all.Length > 0 ? all[0] : null;
-		}
-
 		// Live, active scene objects (or their components) of type T.
 		public static T[] FindObjectsOfType<T>() where T : Object {
 			List<T> r = new List<T>();

@@ -1,22 +1,11 @@
-// Stand-in for the Unity engine (UnityEngine): saved settings, kept in memory; Save writes them under
-// Application.persistentDataPath, where the first use reads them back.
+// Stand-in for the Unity engine (UnityEngine): saved settings, kept in memory for the process (Save keeps them there).
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Text.Json;
 
 namespace UnityEngine {
 	public sealed class PlayerPrefs {
-		static Dictionary<string, string> prefs;
-
-		static string FilePath {
-			get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); }
-		}
-
 		// Values are stored with a type mark: "i:", "f:" or "s:".
-		static Dictionary<string, string> P {
-			get { return prefs ?? (prefs = File.Exists(FilePath) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>()); }
-		}
+		static Dictionary<string, string> P = new Dictionary<string, string>();
 
 		static string Get(string key, char type) {
 			return P.TryGetValue(key, out string v) && v[0] == type ? v.Substring(2) : null;
@@ -52,21 +41,11 @@ namespace UnityEngine {
 			P[key] = "f:" + value.ToString("R", CultureInfo.InvariantCulture);
 		}
 
-		public static void DeleteKey(string key) {
-			P.Remove(key);
-		}
-
-		public static void DeleteAll() {
-			P.Clear();
-		}
-
 		public static void Save() {
-			Directory.CreateDirectory(Application.persistentDataPath);
-			File.WriteAllText(FilePath, JsonSerializer.Serialize(P));
 		}
 
 		internal static void Reset() {
-			prefs = new Dictionary<string, string>();
+			P = new Dictionary<string, string>();
 		}
 	}
 }

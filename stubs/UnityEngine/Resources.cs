@@ -27,12 +27,6 @@ namespace UnityEngine {
 			return cache[path] = g;
 		}
 
-		// A component type gives that component of the prefab's root.
-		public static T Load<T>(string path) where T : Object {
-			Object o = Load(path);
-			return typeof(Component).IsAssignableFrom(typeof(T)) ? (o as GameObject)?.GetComponent<T>() : o as T;
-		}
-
 		// Drops the cache; the next Load makes a fresh asset.
 		public static AsyncOperation UnloadUnusedAssets() {
 			cache.Clear();

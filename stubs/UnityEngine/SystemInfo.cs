@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 namespace UnityEngine {
 	public sealed class SystemInfo {
 		public static string deviceModel { get; set; } = Environment.MachineName;
-		public static string deviceUniqueIdentifier { get; set; } = Environment.MachineName;
 		public static string operatingSystem { get; set; } = RuntimeInformation.OSDescription;
 		public static int graphicsMemorySize { get; set; } = 1024;
 		public static int systemMemorySize { get; set; } = (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes >> 20);

@@ -9,7 +9,6 @@ namespace com.torvinex.wolf.config {
 		public string battle_id = string.Empty;
 		private bool _rwself = false;
 		public ShowReplayAction() {}
-		public ShowReplayAction(RakshaRoot root) : base(root) {}
 		protected override void ReadKey(int _key, ProtoInput _input) {
 			if (_rwself) {
 				switch (_key) {

@@ -3,6 +3,5 @@ namespace com.torvinex.wolf.config {
 	/// The workshop stage that leads to a troop level.
 	/// </summary>
 	public class TroopStage {
-		public string id;
 	}
 }

@@ -3,7 +3,7 @@ namespace com.torvinex.wolf.model {
 	/// A chat as the server describes it.
 	/// </summary>
 	public class ChatTO {
-		// Who reads a chat: every player, or the player's alliance.
-		public enum Scope { Global, Alliance }
+		// Who reads a chat: the player's alliance.
+		public enum Scope { Alliance }
 	}
 }
