@@ -84,11 +84,11 @@ namespace Tests {
 		[Fact]
 		public void ProfileCountsAvailableAndLockedTroops() {
 			Start("MockedComms=1");
-			TroopLevelTO ironhide = new TroopLevelTO { troopId = "ironhide_1", sparks = 4 };
-			Session.Instance.Profile.Troops.Troops.Add(ironhide);
+			TroopLevelTO tank = new TroopLevelTO { troopId = "tank_1", sparks = 4 };
+			Session.Instance.Profile.Troops.Troops.Add(tank);
 			host.Tap("PlayerHud.PlayerIconClicked");
 			Assert.Contains("[dataLabel: 2 \\ 4]", host.Screen());
-			ironhide.sparks = 5;
+			tank.sparks = 5;
 			host.Tap("PlayerProfileDialog.Close");
 			host.Tap("PlayerHud.PlayerIconClicked");
 			Assert.Contains("[dataLabel: 3 \\ 4]", host.Screen());

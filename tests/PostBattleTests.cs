@@ -36,7 +36,7 @@ namespace Tests {
 			host.Tap("BattleDirector.EndBattle:won,100");
 			host.Tap("PostBattleScreen.HomeClicked");
 			Assert.Equal(Session.Instance.Profile.World, WorldView.Current.World);
-			Assert.Equal(new[] { "prime_2", "bumblebee_3" }, Troops());
+			Assert.Equal(new[] { "prime_2", "scout_3" }, Troops());
 		}
 
 		[Fact]
@@ -81,10 +81,10 @@ namespace Tests {
 		[Fact]
 		public void UpgradesStopAtStagedLevelsWithOneWorkshopPrompt() {
 			Battle();
-			Config.Shared.GetTroopById("bumblebee_3").troopStage = new TroopStage();
+			Config.Shared.GetTroopById("scout_3").troopStage = new TroopStage();
 			host.Tap("BattleDirector.EndBattle:won,400");
 			host.Tap("PostBattleScreen.HomeClicked");
-			Assert.Equal(new[] { "prime_2", "bumblebee_2" }, Troops());
+			Assert.Equal(new[] { "prime_2", "scout_2" }, Troops());
 			Assert.Contains("ready for the workshop", host.Screen());
 			host.Tap("BasicDialog.Press:OK");
 			Assert.Empty(RootUI.Instance.Dialogs);
@@ -95,7 +95,7 @@ namespace Tests {
 			Battle();
 			TileWorld.Primary.BattleDirector.End(true, false, true, new[] {
 				new TroopExperienceEarnedTO { troopId = "prime_1", xpEarned = 10 },
-				new TroopExperienceEarnedTO { troopId = "bumblebee_2", xpEarned = 50 } });
+				new TroopExperienceEarnedTO { troopId = "scout_2", xpEarned = 50 } });
 			host.RunUntilSettled();
 			Object.FindObjectsOfType<PostBattleScreen>().First().HomeClicked();
 			UISlider bar = null;

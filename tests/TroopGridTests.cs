@@ -35,13 +35,13 @@ namespace Tests {
 		public void TeamScreenShowsTroopsByPowerAndRebuildsOnUpgrade() {
 			host.Tap("SceneTransitions.GoToTeamScreen");
 			TroopSelectorDialog dialog = Object.FindObjectsOfType<TroopSelectorDialog>().First();
-			Assert.Equal(new[] { null, "bumblebee_2", "prime_1" }, Row(1).Select(t => t?.id));
+			Assert.Equal(new[] { null, "scout_2", "prime_1" }, Row(1).Select(t => t?.id));
 			Assert.Equal("450", Label(dialog, "combinedPower"));
 			Object.FindObjectsOfType<TroopSelectorGridItem>().First(i => i.GetTroopTemplate()?.id == "prime_1").OnClick();
 			Assert.Equal(160f, Object.FindObjectsOfType<SAPooledUITable>().First().ScrollView.transform.localPosition.y);
 			Assert.Contains(dialog.GetComponentsInChildren<UILabel>(), l => l.text == "Selected");
 			host.Tap("PlayerTroops.FinishUpgrade:prime_1");
-			Assert.Equal(new[] { null, "prime_2", "bumblebee_2" }, Row(1).Select(t => t?.id));
+			Assert.Equal(new[] { null, "prime_2", "scout_2" }, Row(1).Select(t => t?.id));
 			Assert.Equal("750", Label(dialog, "combinedPower"));
 		}
 
@@ -81,7 +81,7 @@ namespace Tests {
 			UILabel power = dialog.GetComponentsInChildren<UILabel>().First(l => l.name == "combinedPower");
 			Func<string, TroopSelectorGrid.SectionDefinition> section = id => new TroopSelectorGrid.SectionDefinition {
 				Troops = new List<TroopTemplate> { Config.Shared.GetTroopById(id) }, GridParams = new TroopGridParams(), BotTotal = count, CombinedPower = power };
-			Object.FindObjectsOfType<TroopSelectorGrid>().First().Show(new[] { section("prime_1"), section("bumblebee_2") });
+			Object.FindObjectsOfType<TroopSelectorGrid>().First().Show(new[] { section("prime_1"), section("scout_2") });
 			Assert.Equal("2", count.text);
 			Assert.Equal("450", power.text);
 		}
