@@ -155,7 +155,7 @@ public class Host {
 	/// </summary>
 	public static TileEntity Building(string arg) {
 		string[] parts = arg.Split(':');
-		long end = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds + 3600;
+		long end = DateUtils.DateTimeToUnixTimeStamp(ServerTime.Instance.GetCurrentTime()) + 3600;
 		return new TileEntity(Config.Shared.GetBuildingById(parts[0]), new EntityBuilding(parts.Length > 1 ? end : 0, arg.EndsWith(":upgrading")));
 	}
 

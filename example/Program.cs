@@ -33,7 +33,7 @@ public static class Program {
 	// The chat list's part: a row made from its placeholder and filled with an entry as the server
 	// sends it, a report with its replay or Nova's request to join the alliance.
 	static void ShowChatRow(Host host, bool message) {
-		long now = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds;
+		long now = DateUtils.DateTimeToUnixTimeStamp(ServerTime.Instance.GetCurrentTime());
 		if (message) {
 			host.AddRow<ChatMessageItem>().Populate(new ChatNotification(new NotificationTO { time = now - 300, senderName = "Base report",
 				message = "[b]Raider[/b] attacked your base", actions = new BaseAction[] { new ShowReplayAction { battle_id = "d1" } } }));

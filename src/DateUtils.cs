@@ -8,6 +8,10 @@ public static class DateUtils {
 		return DateTime.UnixEpoch.AddSeconds(timestamp);
 	}
 
+	public static long DateTimeToUnixTimeStamp(DateTime time) {
+		return (long) (time - DateTime.UnixEpoch).TotalSeconds;
+	}
+
 	// The two largest units: "1d 4h", "10h 6m", "5m 3s", "42s"; a span already over reads "0s".
 	public static string CreateFriendlyTimeSpanString(int seconds) {
 		TimeSpan t = TimeSpan.FromSeconds(Math.Max(0, seconds));

@@ -7,7 +7,7 @@ using com.torvinex.wolf.model;
 /// </summary>
 public class InputRecorder {
 	readonly TileWorld world;
-	readonly long startTime = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds;
+	readonly long startTime = DateUtils.DateTimeToUnixTimeStamp(ServerTime.Instance.GetCurrentTime());
 	readonly TroopLevelTO[] startingLevels;
 
 	public InputRecorder(TileWorld world) {

@@ -103,7 +103,7 @@ public class UserProfile {
 
 	// The prompt comes back only after enough attacks from now on.
 	public void DismissRateGame() {
-		profileExtraTo.rateGameDismissedTime = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds;
+		profileExtraTo.rateGameDismissedTime = DateUtils.DateTimeToUnixTimeStamp(ServerTime.Instance.GetCurrentTime());
 	}
 
 	public void ConfirmRateGame() {

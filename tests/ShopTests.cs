@@ -40,7 +40,7 @@ namespace Tests {
 		[Fact]
 		public void BundleOfferShowsItemsAndStaysOpenWhenUnpaid() {
 			StartShop("MockedComms=1");
-			Session.Instance.Profile.Data.timelines[0].nextEventTime = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds + 10;
+			Session.Instance.Profile.Data.timelines[0].nextEventTime = DateUtils.DateTimeToUnixTimeStamp(ServerTime.Instance.GetCurrentTime()) + 10;
 			host.Tap("SceneTransitions.ShowSpaceBridgeDialog:true");
 			host.Tap("ShopCategoryDialogItem.Press@Starter Pack");
 			FullscreenBundleDialog offer = Open<FullscreenBundleDialog>();

@@ -99,7 +99,7 @@ namespace Tests {
 		public void FreeCrystalWaitIsTakenFromTheItemWaitingLongest() {
 			ShopCategory shop = ConfigUtils.GetChestShopCategory();
 			shop.items = shop.items.Append(new ShopCategoryItem { itemId = "late", scheduledCoolDownInHours = 24 }).ToArray();
-			long now = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds;
+			long now = DateUtils.DateTimeToUnixTimeStamp(ServerTime.Instance.GetCurrentTime());
 			Session.Instance.Profile.Data.scheduledItems["late"] = now - 10 * 3600;
 			Session.Instance.Profile.Data.scheduledItems["free-crystal"] = now - 20 * 3600;
 			CanvasContextBase panel = Panel("CanvasContextSpaceBridge.Populate:spacebridge_1");

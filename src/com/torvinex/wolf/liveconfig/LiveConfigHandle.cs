@@ -46,7 +46,7 @@ namespace com.torvinex.wolf.liveconfig {
 
 		// The listed bundles selling now, or with debug all listed ones; ids the config lacks are skipped.
 		public IEnumerable<InAppPurchaseBundle> GetBundlesToShow(GameConfig config, bool debug) {
-			long now = (long) (ServerTime.Instance.GetCurrentTime() - DateTime.UnixEpoch).TotalSeconds;
+			long now = DateUtils.DateTimeToUnixTimeStamp(ServerTime.Instance.GetCurrentTime());
 			return current.bundles.Where(b => debug || b.start <= now && now < b.end)
 				.Select(b => config.GetInAppPurchaseBundleById(b.id)).Where(b => b != null).ToList();
 		}
