@@ -11,7 +11,7 @@ public class AllianceLeagueRaidDialog : BaseDialog {
 	public event Action<bool> OnClosedDialog;
 
 	WarNode[] Nodes {
-		get { return Session.Instance.Contests.War.GetProgressOfAlliance(Session.Instance.MyAlliance.Id).nodes; }
+		get { return Session.Instance.Contests.War.MyProgress.nodes; }
 	}
 
 	protected override void Start() {

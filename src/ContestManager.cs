@@ -8,7 +8,7 @@ public class ContestManager {
 
 	// A display for each contest running for the player: the war while the alliance has progress in one.
 	public void PopulateCanvasDisplays(UIWidget area) {
-		if (Session.Instance.MyAlliance != null && War.GetProgressOfAlliance(Session.Instance.MyAlliance.Id) != null) {
+		if (War.MyProgress != null) {
 			UILabel war = new GameObject("WarContest").AddComponent<UILabel>();
 			war.transform.SetParent(area.transform);
 			war.text = Lang.Tran("contest-war", "Alliance War");

@@ -14,6 +14,11 @@ public class WarContest {
 		return Alliances.Find(p => p.allianceId == allianceId);
 	}
 
+	// The progress of the player's own alliance; null outside an alliance or while it is in no war.
+	public AllianceWarProgress MyProgress {
+		get { return Session.Instance.MyAlliance == null ? null : GetProgressOfAlliance(Session.Instance.MyAlliance.Id); }
+	}
+
 	// The war as the player's profile brings it.
 	public void Populate(ProfileTO data) {
 		if (data.war != null) {
@@ -34,7 +39,7 @@ public class WarContest {
 	/// Opens the raid map; none for a player outside an alliance, or whose alliance is in no war.
 	/// </summary>
 	public GameObject ShowMainDialog() {
-		if (Session.Instance.MyAlliance == null || GetProgressOfAlliance(Session.Instance.MyAlliance.Id) == null) {
+		if (MyProgress == null) {
 			return null;
 		}
 		return RootUI.AddDialogPrefab((GameObject) Resources.Load("AllianceLeagueRaidDialog"));
