@@ -15,8 +15,8 @@ public class AllianceMembershipNotification : BaseNotification {
 		membership = to.membership;
 	}
 
-	// The request's state, by its status.
+	// The request's state, by its status; without a request, the message sent.
 	public string GetDisplayString() {
-		return Lang.Tran("alliance-request-" + membership.status.ToString().ToLower(), "name", membership.playerName, texts[(int) membership.status]);
+		return membership == null ? SrcNotificationTo.message : Lang.Tran("alliance-request-" + membership.status.ToString().ToLower(), "name", membership.playerName, texts[(int) membership.status]);
 	}
 }

@@ -189,7 +189,7 @@ public class ChatAllianceRequestItem : MonoBehaviour
 	private void UpdateButtons()
 	{
 		bool showButtons = false;
-		if (notification.membership.status == AllianceMembershipRequestTO.AllianceMembershipStatus.Requested)
+		if (notification.membership != null && notification.membership.status == AllianceMembershipRequestTO.AllianceMembershipStatus.Requested)
 		{
 			// Answered requests keep their buttons shown but disabled, inside the without-buttons
 			// layout.

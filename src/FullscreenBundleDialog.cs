@@ -221,6 +221,10 @@ public class FullscreenBundleDialog : BaseDialog {
 	
 	private static List<ItemCounts> MakeDistinctItems(InAppPurchaseBundle bundle) {
 		List<ItemCounts> items = new List<ItemCounts>();
+		// A null bundle has no items; Setup's later null check handles the rest.
+		if (bundle == null) {
+			return items;
+		}
 
 		String currentJson = null;	
 		foreach (InAppPurchaseBundleItem item in bundle.items) {

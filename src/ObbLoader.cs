@@ -110,7 +110,7 @@ public static class ObbLoader
             AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent", new object[] { jo, new AndroidJavaClass("com.torvinex.unity3d.obb_downloader.ObbDownloaderGameRestarterActivity") });
             // This is Android's FLAG_ACTIVITY_NEW_TASK value, added so the activity is started as
             // its own task.
-            int FLAG_ACTIVITY_NEW_TASK = 0x00010000;
+            int FLAG_ACTIVITY_NEW_TASK = 0x10000000;
             intent.Call<AndroidJavaObject>("addFlags", FLAG_ACTIVITY_NEW_TASK);
             jo.Call("startActivity", intent);
             // Clear out the exception for thows that might come from the start activity

@@ -367,9 +367,10 @@ public class PlayerHud : MonoBehaviour {
 				// XP gained from a building is queued as a canvas animation that flies from the
 				// building. The level text updates only when the flight finishes.
 				Session.Instance.Queues.QueueCanvas((a) => {
-					// The callback may run after this HUD is gone, so the object and prefab are
-					// checked inside it.
-					if (gameObject != null && XpEarnedPrefab != null) {
+					// The callback may run after this HUD is gone, so the HUD (by Unity's null
+					// check, which a destroyed component passes without throwing) and the prefab
+					// are checked inside it.
+					if (this != null && XpEarnedPrefab != null) {
 						XpEarnedOverlay overlay = NGUITools.AddChild(gameObject, XpEarnedPrefab.gameObject).GetComponent<XpEarnedOverlay>();
 						if (overlay != null) {
 							overlay.Init(amount, building, level.gameObject, xpSprites);

@@ -16,7 +16,7 @@ public class PortraitPanelSymbol : MonoBehaviour {
 	}
 
 	public void SetTemplate(InAppPurchaseBundle bundle) {
-		icon.spriteName = bundle.id;
+		icon.spriteName = bundle == null ? null : bundle.id;
 		caption.Activate(null);
 	}
 }

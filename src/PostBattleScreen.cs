@@ -76,12 +76,15 @@ public class PostBattleScreen : BaseDialog
 					}
 				}
 
-				StartCoroutine(ResultVoice());
-			}
+				// The voice line needs the director to know the result.
+				if (director != null)
+				{
+					StartCoroutine(ResultVoice());
+				}
 
-			// This runs outside the profile check above but reads Session.Instance.Profile, so a
-			// profile must exist by this point.
-			TryShowRateGamePrompt();
+				// Reads Session.Instance.Profile, so it runs only with a profile.
+				TryShowRateGamePrompt();
+			}
 
 			if (director != null && director.UserWon)
 			{
@@ -95,8 +98,11 @@ public class PostBattleScreen : BaseDialog
 
 			GameObjectUtils.SetActiveIfExists(TroopGrid, false);
 
-			// Depends on director being non-null, unlike the guarded uses above.
-			Session.Instance.Profile.Records.LastBattleWonInCurrentSession = director.UserWon;
+			// Recorded only with a profile; without a director the battle counts as not won.
+			if (Session.HasProfile)
+			{
+				Session.Instance.Profile.Records.LastBattleWonInCurrentSession = director != null && director.UserWon;
+			}
 		}
 
 		if (restartButton != null)

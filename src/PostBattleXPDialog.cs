@@ -93,6 +93,11 @@ public class PostBattleXPDialog : BaseDialog
                 xp = xpEarned[0].xpEarned;
                 SetupTroops(xpEarned, director.UserWon);
             }
+            else
+            {
+                // No troop to play, so the dialog ends as soon as setup finishes.
+                finished = true;
+            }
         }
 
         GameObjectUtils.SetActiveIfExists(XPRecieved, xp > 0);

@@ -154,6 +154,8 @@ public class SceneTransitions : MonoBehaviour
 
 
         }
+        // Touch stays off for the rest of the travel, also when no sequence ran.
+        RootUI.Instance.TouchControlsEnabled = false;
 
         // REMOVE THIS CONTEXT AND ACTIONS FROM THE STACK
         Session.Instance.Context.RemoveContext(context);
@@ -165,6 +167,11 @@ public class SceneTransitions : MonoBehaviour
             {
                 Logger.InfoCh("actions", "Load world " + world.Setup + " ran action to load " + flightPlan.To.Type + ". Cancelling previous " + flightTo.Type);
 
+                // A lock handed in by the caller is released, as this travel will not end it.
+                if (transition != null)
+                {
+                    transition.Release();
+                }
                 yield break;
             }
 

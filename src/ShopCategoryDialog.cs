@@ -203,7 +203,8 @@ public class ShopCategoryDialog : BaseDialog {
 
                     var pooledInstance = table.GetPooledInstance<ShopCategoryDialogItem>( prefab );
 					pooledInstance.Setup( topDialog, groupItem.items );
-					// Pooled cells may be reused, so this handler can end up added more than once.
+					// Pooled cells may be reused, so the handler is removed before it is added again.
+					pooledInstance.OnRefresh -= Refresh;
 					pooledInstance.OnRefresh += Refresh;
                     return pooledInstance.gameObject;
                 }, items);

@@ -88,9 +88,8 @@ public class TroopSelectorGrid : MonoBehaviour
 			
 			if(gridParams == null)
 			{
-				// A section without grid params stops the whole build, so later sections get no
-				// rows and the table is not repopulated.
-				return;
+				// A section without grid params is skipped; the later sections still get their rows.
+				continue;
 			}	
 
 			bool showMarketing = gridParams.showMarketing;
@@ -134,8 +133,8 @@ public class TroopSelectorGrid : MonoBehaviour
 			bool isFirst = true;
 			if (troopList != null)
 			{
-				// Added, as the power is, so the count covers this and all earlier sections.
-				totalCount += troopList.Count;
+				// Assigned rather than added, so the count reflects only the current section.
+				totalCount = troopList.Count;
 
 				for(int i=0; i<troopList.Count;)
 				{
@@ -214,10 +213,10 @@ public class TroopSelectorGrid : MonoBehaviour
 					});
 				}
 				
+				// Reset for each section, so a section shows its own power, as its count does.
+				totalCombinedPower = 0;
 				foreach(TroopTemplate troop in troopList)
 				{
-					// Never reset between sections, so later sections show power accumulated
-					// across all earlier ones.
 					totalCombinedPower += TroopUtils.GetTroopPower(troop);
 				}
 

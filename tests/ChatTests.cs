@@ -123,6 +123,10 @@ namespace Tests {
 			row.DeclineClicked();
 			Assert.Equal("Members can not respond to join requests.", Dialog<BasicDialog>().message.text);
 			Assert.False(Child<ButtonSymbol>(Request(Status.Approved), "approveButton").gameObject.activeSelf);
+			row = host.AddRow<ChatAllianceRequestItem>();
+			row.Set(new AllianceMembershipNotification(new NotificationTO { time = now, message = "Hi" }));
+			Assert.False(Child<ButtonSymbol>(row, "approveButton").gameObject.activeSelf);
+			Assert.True(Child<UIWidget>(row, "withoutButtonsHolder").gameObject.activeSelf);
 		}
 
 		[Fact]

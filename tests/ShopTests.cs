@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using com.torvinex.wolf.config;
 using UnityEngine;
@@ -35,6 +36,15 @@ namespace Tests {
 			host.Tap("SceneTransitions.ShowSpaceBridgeDialog:true");
 			Assert.Equal(new[] { "Spring Sale", "barracks", "Bronze Chest", "Crystal Pouch + Crystal Chest", "factory", "Starter Pack", "Bronze Chest", "turret (locked)", "radar (locked)" }, Entries());
 			Assert.Equal(new[] { "Chests" }, Labels(Open<ShopCategoryDialog>(), "title"));
+			Open<ShopCategoryDialog>().Refresh();
+			Open<ShopCategoryDialog>().Refresh();
+			StringWriter log = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(log);
+			BillingPlugin.PayNext();
+			host.Tap("ShopCategoryDialogItem.Press@Spring Sale");
+			Console.SetOut(console);
+			Assert.Single(log.ToString().Split('\n'), l => l.Contains("app_funnel_page=shop_category_"));
 		}
 
 		[Fact]

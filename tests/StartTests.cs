@@ -42,7 +42,9 @@ namespace Tests {
 			Host host = Start("Main", false, "MockedComms=1");
 			output.Clear();
 			Session.Instance.Scenes.GoToWorldSetup(comms.AttackPlayerCommand.CreateDebugBattleSetup(Session.Instance.Profile));
+			Assert.False(RootUI.Instance.TouchControlsEnabled);
 			host.RunUntilSettled();
+			Assert.True(RootUI.Instance.TouchControlsEnabled);
 			Assert.IsType<BattleWorldSetup>(WorldView.Current.World.Setup);
 			Assert.NotEmpty(output);
 			Assert.All(output, l => Assert.StartsWith("loading UiScene", l));

@@ -74,16 +74,16 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void TwoSectionsTotalBothSectionsOnSharedLabels() {
+		public void EachSectionShowsItsOwnTotalsAndOneWithoutParamsIsSkipped() {
 			host.Tap("SceneTransitions.GoToTeamScreen");
-			TroopSelectorDialog dialog = Object.FindObjectsOfType<TroopSelectorDialog>().First();
-			UILabel count = dialog.GetComponentsInChildren<UILabel>().First(l => l.name == "botTotal");
-			UILabel power = dialog.GetComponentsInChildren<UILabel>().First(l => l.name == "combinedPower");
-			Func<string, TroopSelectorGrid.SectionDefinition> section = id => new TroopSelectorGrid.SectionDefinition {
-				Troops = new List<TroopTemplate> { Config.Shared.GetTroopById(id) }, GridParams = new TroopGridParams(), BotTotal = count, CombinedPower = power };
-			Object.FindObjectsOfType<TroopSelectorGrid>().First().Show(new[] { section("prime_1"), section("scout_2") });
-			Assert.Equal("2", count.text);
-			Assert.Equal("450", power.text);
+			Func<string, TroopGridParams, TroopSelectorGrid.SectionDefinition> section = (id, gridParams) => new TroopSelectorGrid.SectionDefinition {
+				Troops = new List<TroopTemplate> { Config.Shared.GetTroopById(id) }, GridParams = gridParams,
+				BotTotal = new GameObject("botTotal").AddComponent<UILabel>(), CombinedPower = new GameObject("combinedPower").AddComponent<UILabel>() };
+			TroopSelectorGrid.SectionDefinition[] sections = { section("prime_1", null), section("prime_1", new TroopGridParams()), section("scout_2", new TroopGridParams()) };
+			Object.FindObjectsOfType<TroopSelectorGrid>().First().Show(sections);
+			Assert.Equal(new[] { "1", "1" }, sections.Skip(1).Select(s => s.BotTotal.text));
+			Assert.Equal(new[] { "100", "350" }, sections.Skip(1).Select(s => s.CombinedPower.text));
+			Assert.Equal(new[] { Config.Shared.GetTroopById("scout_2") }, Row(3));
 		}
 
 		[Fact]

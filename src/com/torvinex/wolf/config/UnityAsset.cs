@@ -93,7 +93,8 @@ namespace com.torvinex.wolf.config
             {
                 _output.Write(2, this.path);
             }
-            if (!String.IsNullOrEmpty(this.bundle_id))
+            // An empty bundle id is written, as on read it would otherwise become "extra".
+            if (this.bundle_id != null)
             {
                 _output.Write(3, this.bundle_id);
             }
