@@ -147,8 +147,8 @@ public class PostBattleScreen : BaseDialog
 	public void ReplayClicked()
 	{
 		// When the user was defending, the battle log opens first and the replay starts from
-		// there.
-		if (director.UserOnDefense)
+		// there; without a director the replay starts at once.
+		if (director != null && director.UserOnDefense)
 		{
 			BattleLogDialog.Show(true);//at start of replay show details
 		}
