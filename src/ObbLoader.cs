@@ -80,10 +80,10 @@ public static class ObbLoader
             // directory does not exist yet.
             Directory.CreateDirectory(GooglePlayDownloader.GetExpansionFilePath());
 
-            byte[] ms = www.bytes;
-            if (ms != null)
+            byte[] bytes = www.bytes;
+            if (bytes != null)
             {
-                File.WriteAllBytes(GooglePlayDownloader.GetPathForSavingOBB(), ms);
+                File.WriteAllBytes(GooglePlayDownloader.GetPathForSavingOBB(), bytes);
             }
             else
             {

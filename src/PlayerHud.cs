@@ -97,8 +97,8 @@ public class PlayerHud : MonoBehaviour {
 				if (resource) {
 					// Toasts are only added when the prefab resource loads. A missing prefab is
 					// skipped silently.
-					GameObject prefab = (GameObject) ResourceLoader.Instantiate(resource);
-					Toast toast = NotificationsToaster.AddToast(prefab);
+					GameObject toastObject = (GameObject) ResourceLoader.Instantiate(resource);
+					Toast toast = NotificationsToaster.AddToast(toastObject);
 					toast.SetNotification(notification);
 				}
 			}

@@ -183,13 +183,13 @@ public class PostBattleScreen : BaseDialog
 			recorder.PopulateToTO(battleResult);
 
 			// create defender troop data
-			TroopLevelsTO attackerStartingTroops = null;
+			TroopLevelsTO defenderStartingTroops = null;
 			if (World.Setup.Defender != null && World.Setup.Defender.Profile != null && World.Setup.Defender.Profile.Troops != null)
 			{
-				attackerStartingTroops = World.Setup.Defender.Profile.Troops.PopulateToTroopTO();
+				defenderStartingTroops = World.Setup.Defender.Profile.Troops.PopulateToTroopTO();
 			}
 			
-			ReplayWorldSetup replaySetup = new ReplayWorldSetup(World.Setup.Layout, battleResult, attackerStartingTroops);
+			ReplayWorldSetup replaySetup = new ReplayWorldSetup(World.Setup.Layout, battleResult, defenderStartingTroops);
 
 			// Replaying a replay copies the existing replay settings, so cancelling returns
 			// wherever the first replay would have returned.

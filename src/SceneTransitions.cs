@@ -552,20 +552,20 @@ public class SceneTransitions : MonoBehaviour
     IEnumerator GoToRaidScreen()
     {
         yield return null;
-        GameObject obj = Session.Instance.Contests.War.ShowMainDialog();
+        GameObject dialogObject = Session.Instance.Contests.War.ShowMainDialog();
 
         AllianceLeagueRaidDialog map = null;
-        if (obj != null && Session.Instance.MyAlliance != null)
+        if (dialogObject != null && Session.Instance.MyAlliance != null)
         {
-            map = obj.GetComponent<AllianceLeagueRaidDialog>();
+            map = dialogObject.GetComponent<AllianceLeagueRaidDialog>();
         }
         if (map != null)
         {
-            map.OnClosedDialog += delegate (bool b)
+            map.OnClosedDialog += delegate (bool stay)
             {
                 // Closing the raid dialog with false sends the player home. Without a raid dialog,
                 // home is loaded straight away.
-                if (!b) GoToHomeWorld();
+                if (!stay) GoToHomeWorld();
             };
         }
         else
