@@ -57,8 +57,7 @@ public static class ObbLoader
                 yield return new WaitForSeconds(0.2f);
                 if (www != null)
                 {
-                    var progress = www.progress;
-                    onProgress(progress);
+                    onProgress(www.progress);
                 }
             }
         }

@@ -61,7 +61,7 @@ public class PostBattleScreen : BaseDialog
 			
 			if (director != null)
 			{
-				Sound.PostEvent(director.DidUserOrAllyWin() ? ("battle_won_sting") : ("battle_lost_sting"));
+				Sound.PostEvent(director.DidUserOrAllyWin() ? "battle_won_sting" : "battle_lost_sting");
 			}
 
 			if (Session.Exists && Session.Instance.Profile != null)
@@ -283,7 +283,7 @@ public class PostBattleScreen : BaseDialog
 		// data.
 		world.Setup.PopulateToBattleResult(world);
 
-		GameObject prefab = (ResourceLoader.Instance.LoadWithFallback(config => config.uiConfig.postBattle)) as GameObject;
+		GameObject prefab = ResourceLoader.Instance.LoadWithFallback(config => config.uiConfig.postBattle);
 		PostBattleScreen dialog = RootUI.AddDialogPrefab<PostBattleScreen>(prefab);
 		dialog.World = world;
 	}
@@ -292,7 +292,6 @@ public class PostBattleScreen : BaseDialog
 	{
 		List<Troop3DContainer> allTroops = DialogBackgroundSceneView<TroopSelectView>.Instance.GetActiveTroopContainers();
 		
-		int count = 0;
 		foreach (Troop3DContainer container in allTroops)
 		{
 			if (!container.HasTroop)
@@ -306,7 +305,6 @@ public class PostBattleScreen : BaseDialog
 			go.transform.localScale = Vector3.one;
 			TroopReadyTimeTrackingUI track = go.AddMissingComponent<TroopReadyTimeTrackingUI>();
 			track.Setup(container, DialogBackgroundSceneView<TroopSelectView>.Instance.GetCamera());
-			count++;
 		}
 	}
 

@@ -185,7 +185,7 @@ public class PostBattleXPDialog : BaseDialog
         ResourceLoader.Instance.LoadAsyncWithTransition(config => config.uiConfig.postBattleTroopView, backgroundPrefab => {
             DialogBackgroundSceneView<TroopSelectView>.Ensure(backgroundPrefab as GameObject, true);
             
-            GameObject prefab = (ResourceLoader.Instance.LoadWithFallback(config => config.uiConfig.postBattleXPDialog)) as GameObject;
+            GameObject prefab = ResourceLoader.Instance.LoadWithFallback(config => config.uiConfig.postBattleXPDialog);
             PostBattleXPDialog dialog = RootUI.AddDialogPrefab<PostBattleXPDialog>(prefab);
             dialog.world = world;
         });

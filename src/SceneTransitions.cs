@@ -252,7 +252,6 @@ public class SceneTransitions : MonoBehaviour
             // try to load background scene...
             CanvasConfig canvasConfig = world.Setup.GetCanvasConfig();
             var setup = world.Setup;
-            WorldPlayerInfo defender = setup.Defender;
             FactionConfig worldFaction = setup.GetWorldFaction();
             FactionSceneBundle sceneBundle = FactionUtils.Resolve(canvasConfig.sceneBundle, worldFaction);
 
