@@ -16,12 +16,11 @@ public class SettingsLanguageTab : MonoBehaviour
 
 	public void Start ()
 	{
-		ItemInfo[] romanizationInfo = langButtonInfos;
-		foreach (ItemInfo romanizationInfoEntry in romanizationInfo)
+		foreach (ItemInfo info in langButtonInfos)
 		{
 			GameObject newFlagItem = (GameObject) ResourceLoader.Instantiate(flagPrefab.gameObject);
 			SettingsLanguageFlag flag = newFlagItem.GetComponent<SettingsLanguageFlag>();
-			flag.Setup(romanizationInfoEntry);
+			flag.Setup(info);
 			
 			flagGrid.AddChild(newFlagItem.transform);
             // Scale is reset after parenting, so the flag is not distorted by the grid's
