@@ -136,9 +136,7 @@ public class CanvasContextSpaceBridge : CanvasContextUpgrade
 				// Seconds left in the cooldown; with 24 h and 20 h passed it is 86400 - 72000 =
 				// 14400. It goes negative once the cooldown has ended.
 				int timeToGet = ((int)coolDownHr * 3600) - (int)mostSince.TotalSeconds;
-				string timeStr = DateUtils.CreateFriendlyTimeSpanString(timeToGet);
-
-				parameters["time"] = timeStr.ToString();
+				parameters["time"] = DateUtils.CreateFriendlyTimeSpanString(timeToGet);
 			
 				bottomNoCrystals.description.text = Lang.Tran("spacebridge-ctx-time", parameters);
 			}

@@ -30,7 +30,7 @@ public class ChatMessageContextOverlay : BaseContextMenuOverlay
 	{
 		// The source notification is passed through so the report can carry the message it came
 		// from; null is allowed.
-		ReportDialog.Show(ReportDialog.ReportType.Player, clide, (srcNotification == null) ? null : srcNotification);
+		ReportDialog.Show(ReportDialog.ReportType.Player, clide, srcNotification);
 		Close();
 	}
 }

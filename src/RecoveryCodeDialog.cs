@@ -32,9 +32,7 @@ public class RecoveryCodeDialog : BaseDialog {
 
 
 		public static RecoveryCodeDialog Show() {
-		RecoveryCodeDialog dialog = RootUI.AddDialogPrefab<RecoveryCodeDialog>(ResourceLoader.Instance.LoadWithFallback(config => config.uiConfig.recoveryCodeDialog) as GameObject);
-
-		return dialog;
+		return RootUI.AddDialogPrefab<RecoveryCodeDialog>(ResourceLoader.Instance.LoadWithFallback(config => config.uiConfig.recoveryCodeDialog) as GameObject);
 	}
 
 	#region BaseDialog implementation
