@@ -251,11 +251,11 @@ public class TroopSelectorGrid : MonoBehaviour
 		grid.PrePopulateCells(6);
 	}
 
-	private void HandleTroopSelected(TroopTemplate obj)
+	private void HandleTroopSelected(TroopTemplate troop)
 	{
 		if(OnTroopSelected != null)
 		{
-			OnTroopSelected(obj);	
+			OnTroopSelected(troop);	
 		}
 	}
 
