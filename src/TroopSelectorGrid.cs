@@ -119,9 +119,8 @@ public class TroopSelectorGrid : MonoBehaviour
 			
 			if (headerPrefab != null)
 			{
-				// The closure captures the foreach variable; under the .NET 3.5 compiler that
-				// variable is shared across iterations, so these delegates may see the last
-				// section's definition when they run.
+				// The closure captures the foreach variable, which is this iteration's own, so
+				// each delegate sees its own section's definition when it runs.
 				gridSectionPopulators.Add(delegate (){
 					TroopSelectorGridSection section = grid.GetPooledInstance(headerPrefab);							
 					if (section != null && sectionDefinition.HeaderPopulator != null)
