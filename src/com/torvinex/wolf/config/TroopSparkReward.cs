@@ -6,9 +6,9 @@ namespace com.torvinex.wolf.config {
 	/// Nested under key 17. Its own keys start at 2, and key 1 is ignored inside the nested object.
 	/// </summary>
 	public class TroopSparkReward : BaseReward {
-		[DefaultValue((int) 0)]
+		[DefaultValue(0)]
 		public int spark;
-		[DefaultValue((int) 0)]
+		[DefaultValue(0)]
 		public int sparkChunkCount;
 		[DefaultValue("")]
 		public string troopUpgradePath_id = string.Empty;

@@ -101,7 +101,7 @@ namespace com.torvinex.wolf.config
             // Only null is skipped; an empty array is still written under key 1000.
             if (this.extensions != null)
             {
-                _output.Write(1000, (ProtoItem[])this.extensions);
+                _output.Write(1000, this.extensions);
             }
         }
     }
