@@ -70,7 +70,7 @@ namespace com.torvinex.wolf.config
             {
                 // A type of 0 is omitted. A reader that finds no key 1 keeps the field's default
                 // of 0.
-                if (this.type != 0)
+                if (this.type != EntityEventType.Killed)
                 {
                     _output.Write(1, (uint)this.type);
                 }

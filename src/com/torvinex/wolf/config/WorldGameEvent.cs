@@ -60,7 +60,7 @@ namespace com.torvinex.wolf.config
             else
             {
                 // A type of 0 is not written; reading leaves it 0 when key 1 is absent.
-                if (this.type != 0)
+                if (this.type != WorldGameEventType.Init)
                 {
                     _output.Write(1, (uint)this.type);
                 }
