@@ -3,7 +3,7 @@ namespace raksha {
 	/// A record that belongs to a RakshaRoot, where the entries it links to by id are looked up.
 	/// </summary>
 	public abstract class RakshaItem : ProtoItem {
-		// Set by the constructor or, when read, from the ProtoInput.
+		// Set by the constructor or, when still unset, by the ProtoInput or RakshaJson reading it.
 		internal RakshaRoot _db;
 		protected RakshaItem() {}
 		protected RakshaItem(RakshaRoot root) { _db = root; }

@@ -83,7 +83,7 @@ namespace com.torvinex.wolf.config
 
         public override void Write(ProtoOutput _output)
         {
-            // Empty strings are not written. On read, an absent key leaves the field at its
+            // An empty id or path is not written. On read, an absent key leaves the field at its
             // initializer value.
             if (!String.IsNullOrEmpty(this.id))
             {
