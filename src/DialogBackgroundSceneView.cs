@@ -9,7 +9,7 @@ public class DialogBackgroundSceneView<T> : MonoBehaviour where T : DialogBackgr
 	// Makes the view from the prefab unless one is live, then shows or hides it.
 	public static void Ensure(GameObject prefab, bool show) {
 		if (!Instance) {
-			Instance = ((GameObject) Instantiate(prefab)).GetComponent<T>();
+			Instance = Instantiate(prefab).GetComponent<T>();
 		}
 		Instance.gameObject.SetActive(show);
 	}

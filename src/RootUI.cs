@@ -54,7 +54,7 @@ public class RootUI : MonoBehaviour {
 
 	// A copy of the prefab on the UI root, not counted as a dialog.
 	public static T AddPrefab<T>(GameObject prefab) where T : Component {
-		GameObject go = (GameObject) Instantiate(prefab);
+		GameObject go = Instantiate(prefab);
 		go.transform.SetParent(Instance.transform);
 		return go.GetComponent<T>();
 	}
