@@ -13,6 +13,6 @@ public class PlayerScheduledItems {
 	// Null when the player never took the item.
 	public long? GetLastPurchaseTimeForItem(string itemId) {
 		long time;
-		return lastPurchases.TryGetValue(itemId, out time) ? time : (long?) null;
+		return lastPurchases.TryGetValue(itemId, out time) ? time : null;
 	}
 }

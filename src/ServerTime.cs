@@ -13,7 +13,7 @@ public class ServerTime {
 
 	// The server's time now in unix seconds; 0 for none.
 	public void Sync(long serverNow) {
-		synced = serverNow == 0 ? (DateTime?) null : DateUtils.UnixTimeStampToDateTime(serverNow);
+		synced = serverNow == 0 ? null : DateUtils.UnixTimeStampToDateTime(serverNow);
 		syncedAt = Time.realtimeSinceStartup;
 	}
 

@@ -38,7 +38,7 @@ public class UserTimeline {
 	}
 
 	public DateTime? NextEvent {
-		get { return status.nextEventTime > 0 ? DateUtils.UnixTimeStampToDateTime(status.nextEventTime) : (DateTime?) null; }
+		get { return status.nextEventTime > 0 ? DateUtils.UnixTimeStampToDateTime(status.nextEventTime) : null; }
 	}
 
 	// The step's bundle was bought: the timeline completes.
