@@ -10,8 +10,8 @@ public static class WorkshopPrompt {
 		if (Session.Instance.Profile.Troops.Troops.Exists(t => t.upgradeStageStartTime != 0)) {
 			return false;
 		}
-		Dictionary<string, string> troop = new Dictionary<string, string> { { "Troop", template.troopUpgradePath_id } };
-		Session.Instance.Queues.QueueCanvasUnique(hud => BasicDialog.Show(Lang.Tran("workshop-prompt", troop, "Your [Troop] is ready for the workshop!")));
+		Dictionary<string, string> names = new Dictionary<string, string> { { "Troop", template.troopUpgradePath_id } };
+		Session.Instance.Queues.QueueCanvasUnique(hud => BasicDialog.Show(Lang.Tran("workshop-prompt", names, "Your [Troop] is ready for the workshop!")));
 		return true;
 	}
 }
