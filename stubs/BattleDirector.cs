@@ -1,6 +1,5 @@
-// Stand-in for the game's battle simulation (BattleDirector), a plain stand-in that is not
-// rebuilt: whoever ends the battle (a test, or the host's tap) sets its outcome; it keeps the
-// battle's save state.
+// Stand-in for the game's battle simulation (BattleDirector): whoever ends the battle (a test, or
+// the host's tap) sets its outcome; it keeps the battle's save state.
 using System.Collections.Generic;
 using com.torvinex.wolf.model;
 

@@ -1,5 +1,5 @@
-// Stand-in for the game's 3D troop model (Troop3DContainer), a plain stand-in that is not rebuilt:
-// it keeps the troop template it shows, its animation speed and the handler for taps on it.
+// Stand-in for the game's 3D troop model (Troop3DContainer): it keeps the troop template it
+// shows, its animation speed and the handler for taps on it.
 using System;
 using com.torvinex.wolf.config;
 using UnityEngine;

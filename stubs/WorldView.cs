@@ -1,5 +1,5 @@
-// Stand-in for the game's world renderer (WorldView), a plain stand-in that is not rebuilt: a view
-// object for a world, ready the frame after it is made, with short arrival and departure waits.
+// Stand-in for the game's world renderer (WorldView): a view object for a world, ready the frame
+// after it is made, with short arrival and departure waits.
 using System;
 using System.Collections;
 using System.Collections.Generic;
