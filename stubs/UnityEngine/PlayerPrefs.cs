@@ -5,14 +5,14 @@ using System.Globalization;
 namespace UnityEngine {
 	public sealed class PlayerPrefs {
 		// Values are stored with a type mark: "i:", "f:" or "s:".
-		static Dictionary<string, string> P = new Dictionary<string, string>();
+		static Dictionary<string, string> prefs = new Dictionary<string, string>();
 
 		static string Get(string key, char type) {
-			return P.TryGetValue(key, out string v) && v[0] == type ? v.Substring(2) : null;
+			return prefs.TryGetValue(key, out string v) && v[0] == type ? v.Substring(2) : null;
 		}
 
 		public static bool HasKey(string key) {
-			return P.ContainsKey(key);
+			return prefs.ContainsKey(key);
 		}
 
 		public static string GetString(string key, string defaultValue = "") {
@@ -30,22 +30,22 @@ namespace UnityEngine {
 		}
 
 		public static void SetString(string key, string value) {
-			P[key] = "s:" + value;
+			prefs[key] = "s:" + value;
 		}
 
 		public static void SetInt(string key, int value) {
-			P[key] = "i:" + value.ToString(CultureInfo.InvariantCulture);
+			prefs[key] = "i:" + value.ToString(CultureInfo.InvariantCulture);
 		}
 
 		public static void SetFloat(string key, float value) {
-			P[key] = "f:" + value.ToString("R", CultureInfo.InvariantCulture);
+			prefs[key] = "f:" + value.ToString("R", CultureInfo.InvariantCulture);
 		}
 
 		public static void Save() {
 		}
 
 		internal static void Reset() {
-			P = new Dictionary<string, string>();
+			prefs = new Dictionary<string, string>();
 		}
 	}
 }
