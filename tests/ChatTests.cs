@@ -56,7 +56,7 @@ namespace Tests {
 			return row;
 		}
 
-		string NovasRequest() {
+		string NovasProfile() {
 			return new HttpClient().GetStringAsync(server.Url + "/player?clide=p2").Result;
 		}
 
@@ -91,7 +91,7 @@ namespace Tests {
 			Dialog<BasicDialog>().Press("Approve");
 			host.RunUntilSettled();
 			Assert.Equal(State.Disabled, approve.State);
-			Assert.Contains("\"status\":\"Approved\"", NovasRequest());
+			Assert.Contains("\"status\":\"Approved\"", NovasProfile());
 		}
 
 		[Fact]
@@ -107,7 +107,7 @@ namespace Tests {
 			Dialog<ReportDialog>().ConfirmClicked();
 			host.RunUntilSettled();
 			Assert.Empty(RootUI.Instance.Dialogs);
-			Assert.Contains("\"reports\":[{\"message\":\"Hi\"}]", NovasRequest());
+			Assert.Contains("\"reports\":[{\"message\":\"Hi\"}]", NovasProfile());
 			Child<ButtonSymbolMessage>(row, "hitColliderStretch").OnClick();
 			Menus.Single().VisitClicked();
 			host.RunUntilSettled();
@@ -145,13 +145,13 @@ namespace Tests {
 			Dialog<MessageEntryDialog>().Close();
 			host.RunUntilSettled();
 			Assert.Equal(State.Enabled, Child<ButtonSymbol>(row, "declineButton").State);
-			Assert.Contains("\"status\":\"Requested\"", NovasRequest());
+			Assert.Contains("\"status\":\"Requested\"", NovasProfile());
 			row.DeclineClicked();
 			Dialog<MessageEntryDialog>().input.value = "Not now";
 			Dialog<MessageEntryDialog>().Submit();
 			host.RunUntilSettled();
-			Assert.Contains("\"status\":\"Declined\"", NovasRequest());
-			Assert.Contains("\"comment\":\"Not now\"", NovasRequest());
+			Assert.Contains("\"status\":\"Declined\"", NovasProfile());
+			Assert.Contains("\"comment\":\"Not now\"", NovasProfile());
 		}
 	}
 }
