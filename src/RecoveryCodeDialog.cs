@@ -32,7 +32,7 @@ public class RecoveryCodeDialog : BaseDialog {
 
 
 		public static RecoveryCodeDialog Show() {
-		return RootUI.AddDialogPrefab<RecoveryCodeDialog>(ResourceLoader.Instance.LoadWithFallback(config => config.uiConfig.recoveryCodeDialog) as GameObject);
+		return RootUI.AddDialogPrefab<RecoveryCodeDialog>(ResourceLoader.Instance.LoadWithFallback(config => config.uiConfig.recoveryCodeDialog));
 	}
 
 	#region BaseDialog implementation
